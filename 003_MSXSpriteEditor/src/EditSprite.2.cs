@@ -629,7 +629,7 @@ namespace MSXSpriteEditor
             {
                 // FilterIndex is 1-based: 2 is assembler, 3 is C, 4 is CVBasic, and 1 (or anything
                 // else) saves the native .spr format.
-                Save(dialog.FileName, dialog.FilterIndex == 2 ? FileType.Assembler :
+                Save(dialog.FileName, dialog.FilterIndex == 2 ? FileType.Asm :
                                       dialog.FilterIndex == 3 ? FileType.C :
                                       dialog.FilterIndex == 4 ? FileType.CVBasic : FileType.Normal);
             }

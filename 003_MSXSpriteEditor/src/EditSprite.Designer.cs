@@ -3,6 +3,24 @@ namespace MSXSpriteEditor
     partial class EditSprite
     {
         /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// Required method for the Designer support - do not modify
         /// the contents of this method with the code editor.
         /// </summary>
@@ -2183,5 +2201,172 @@ namespace MSXSpriteEditor
             this.PerformLayout();
 
         }
+
+        private System.Windows.Forms.ToolTip SpriteEditorToolTips;
+        private System.Windows.Forms.PictureBox pbPaste4;
+        private System.Windows.Forms.PictureBox pbPaste3;
+        private System.Windows.Forms.PictureBox pbPaste2;
+        private System.Windows.Forms.PictureBox pbPaste1;
+        private System.Windows.Forms.PictureBox pcCopy4;
+        private System.Windows.Forms.PictureBox pbCopy2;
+        private System.Windows.Forms.PictureBox pcCopy3;
+        private System.Windows.Forms.PictureBox pcCopy1;
+        private System.Windows.Forms.TextBox tbTileTitle;
+        private System.Windows.Forms.RadioButton rbTile4;
+        private System.Windows.Forms.RadioButton rbTile3;
+        private System.Windows.Forms.RadioButton rbTile2;
+        private System.Windows.Forms.RadioButton rbTile1;
+        private System.Windows.Forms.Button charSetImportFromClipboard;
+        private System.Windows.Forms.Button bGetFromTable;
+        private System.Windows.Forms.Button bSendToTable;
+        private System.Windows.Forms.Button bNextCharset;
+        private System.Windows.Forms.Button bPrevCharset;
+        private System.Windows.Forms.PictureBox pbRowColoursLeft;
+        private System.Windows.Forms.PictureBox pbRowColoursRight;
+        private System.Windows.Forms.PictureBox pbSample;
+        private System.Windows.Forms.PictureBox pbCurrentPatterns;
+        private System.Windows.Forms.TextBox tbCharsetName;
+        private System.Windows.Forms.Button tileFlipVertical;
+        private System.Windows.Forms.Button tileFlipHorizontal;
+        private System.Windows.Forms.Button button3;
+        private System.Windows.Forms.Button button4;
+        private System.Windows.Forms.Button button5;
+        private System.Windows.Forms.Button button6;
+        private System.Windows.Forms.Button tileShiftRight;
+        private System.Windows.Forms.Button tileShiftLeft;
+        private System.Windows.Forms.Button tileShiftDown;
+        private System.Windows.Forms.Button tileShiftUp;
+        private System.Windows.Forms.PictureBox pbPasteBuffer;
+        private System.Windows.Forms.Button shiftUp;
+        private System.Windows.Forms.Button shiftDown;
+        private System.Windows.Forms.Button shiftLeft;
+        private System.Windows.Forms.Button shiftRight;
+        private System.Windows.Forms.Button rotateRight;
+        private System.Windows.Forms.Button rotateLeft;
+        private System.Windows.Forms.Button rotateRight90;
+        private System.Windows.Forms.Button rotateLeft90;
+        private System.Windows.Forms.TextBox Hex;
+        private System.Windows.Forms.Button NewSprite;
+        private System.Windows.Forms.Button ImportSprite;
+        private System.Windows.Forms.TextBox SpriteName;
+        private System.Windows.Forms.Button mirrorLeftRight;
+        private System.Windows.Forms.Button mirrorUpDown;
+        private System.Windows.Forms.Button bMoveUp;
+        private System.Windows.Forms.Button bMoveDown;
+        private System.Windows.Forms.ComboBox cbSpriteGroup;
+        private System.Windows.Forms.ComboBox cbAnimationGroup;
+        private System.Windows.Forms.NumericUpDown upAnimationTiming;
+        private System.Windows.Forms.Button CopyOutput;
+        private System.Windows.Forms.Button invertSprite;
+        private System.Windows.Forms.Button charSetExportToClipboard;
+        private System.Windows.Forms.Button bNextCharacterSet;
+        private System.Windows.Forms.Button bPrevCharacterSet;
+        private System.Windows.Forms.TextBox tbCurrentCharacterSet;
+        private System.Windows.Forms.Button MoveTilePatternLeft;
+        private System.Windows.Forms.Button MoveTilePatternUp;
+        private System.Windows.Forms.Button MoveTilePatternDown;
+        private System.Windows.Forms.Button MoveTilePatternRight;
+        private System.Windows.Forms.Button prevSpriteSet;
+        private System.Windows.Forms.TextBox spriteSet;
+        private System.Windows.Forms.Button nextSpriteSet;
+        private System.Windows.Forms.Button bClearCharSet;
+        private System.Windows.Forms.TabControl tcTabs;
+        private System.Windows.Forms.TabPage tpSprites;
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Label label15;
+        private System.Windows.Forms.PictureBox pbMultiPreview;
+        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.PictureBox pbAnimation;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Button bDelSprite;
+        private System.Windows.Forms.CheckBox cbDisplayMarkers;
+        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.Label lSpriteName;
+        private System.Windows.Forms.TreeView spriteList;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.PictureBox preview;
+        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.RadioButton designMode2;
+        private System.Windows.Forms.RadioButton designMode1;
+        private System.Windows.Forms.PictureBox sprite;
+        private System.Windows.Forms.TabPage tpCharSet;
+        private System.Windows.Forms.GroupBox groupBox2;
+        private System.Windows.Forms.PictureBox pbClipboardPreview;
+        private System.Windows.Forms.ListView currentCharset;
+        private System.Windows.Forms.ImageList ilPatternTableSmall;
+        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.Label lTileTitle;
+        private System.Windows.Forms.Label lCharName;
+        private System.Windows.Forms.PictureBox characterEdit;
+        private System.Windows.Forms.TabPage tpScreenLayouts;
+        private System.Windows.Forms.Button exportScreenShot;
+        private System.Windows.Forms.Button bMoveScreenRight;
+        private System.Windows.Forms.Button bMoveScreenLeft;
+        private System.Windows.Forms.Button bMoveScreenDown;
+        private System.Windows.Forms.Button bMoveScreenUp;
+        private System.Windows.Forms.Button bFullScreenEditor;
+        private System.Windows.Forms.Button bScreenLayoutImport;
+        private System.Windows.Forms.Label label14;
+        private System.Windows.Forms.ComboBox cbTilesetBlock2;
+        private System.Windows.Forms.Label label13;
+        private System.Windows.Forms.ComboBox cbTilesetBlock1;
+        private System.Windows.Forms.Label label12;
+        private System.Windows.Forms.ComboBox cbTilesetBlock0;
+        private System.Windows.Forms.PictureBox pbTilePreview;
+        private System.Windows.Forms.Label label11;
+        private System.Windows.Forms.Label lCurrentScreenTile;
+        private System.Windows.Forms.CheckBox cbDisplayScreenLayoutGrid;
+        private System.Windows.Forms.PictureBox pbScreenLayout;
+        private System.Windows.Forms.ListView lvCurrentCharacterSet;
+        private System.Windows.Forms.Button bDelScreenLayout;
+        private System.Windows.Forms.Label label9;
+        private System.Windows.Forms.Button bAddScreenLayout;
+        private System.Windows.Forms.ListBox lbScreenLayouts;
+        private System.Windows.Forms.TextBox tbScreenLayoutName;
+        private System.Windows.Forms.Label label10;
+        private System.Windows.Forms.TabPage tpMusic;
+        private System.Windows.Forms.Label label8;
+        private System.Windows.Forms.PictureBox pbDrawSound;
+        private System.Windows.Forms.PictureBox pictureBox2;
+        private System.Windows.Forms.Button bPlayMusic;
+        private System.Windows.Forms.Label label6;
+        private System.Windows.Forms.ComboBox cbDemoMusic;
+        private System.Windows.Forms.ImageList ilPatternTableLarge;
+        private System.Windows.Forms.MenuStrip menuMain;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem newToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem loadToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem saveToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem saveAsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
+        private System.Windows.Forms.ToolStripMenuItem ImportICVGMFile;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
+        private System.Windows.Forms.ToolStripMenuItem OptionsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
+        private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
+        private System.Windows.Forms.ToolStripMenuItem recentFilesToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem noneToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem editToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem undoToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem copyToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem pastToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
+        private System.Windows.Forms.StatusStrip statusBar;
+        private System.Windows.Forms.ToolStripStatusLabel tsCopyright;
+        private System.Windows.Forms.ToolStripStatusLabel tsLink;
+        private System.Windows.Forms.ToolStripStatusLabel tsVersion;
+        private System.Windows.Forms.ToolStripStatusLabel tsPatreon;
+        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.Timer animationTimer;
+        private System.Windows.Forms.Timer tSound;
+        private System.Windows.Forms.ToolTip ttScreenLayout;
+        private MSXControls.ColourSelection colourSelectionBackground;
+        private MSXControls.ColourSelection colourSelection1;
     }
 }

@@ -13,6 +13,108 @@ namespace MSXSpriteEditor
     /// </summary>
     public partial class EditSprite : System.Windows.Forms.Form
     {
+        public Options CurrentOptions { get; } = new Options();
+
+        readonly Properties.Settings _config = Properties.Settings.Default;
+
+        // Sprites: the sets, the one shown and the sprite being edited, with its undo list
+        readonly List<SpriteSet> _spriteSets = new List<SpriteSet>();
+        int CurrentSpriteSet { get; set; }
+        int _currentSprite;
+        SpriteDefinition _spriteDef;
+        readonly List<SpriteDefinition> _spriteChanges = new List<SpriteDefinition>();
+
+        string _filename = "";
+        readonly List<string> _recentFileList = new List<string>();
+
+        // Character sets: the sets, the one shown, the four tiles of the 16x16 design and the
+        // slots of the set they map to
+        public List<Tileset> Tilesets { get; } = new List<Tileset>();
+        int CurrentTileset { get; set; }
+        readonly Tileset.Tile[] Tile = new Tileset.Tile[4];
+        readonly short[] _currentPatterns = new short[4];
+        int _selectedCurrentPattern;
+
+        public List<ScreenLayout> ScreenLayouts { get; } = new List<ScreenLayout>();
+
+        System.Drawing.Point PaletteWindowLocation
+        {
+            get { return _config.PaletteWindowLocation; }
+            set { _config.PaletteWindowLocation = value; }
+        }
+
+        public EditSprite()
+        {
+            InitializeComponent();
+        }
+
+        private void EditSprite_Load(object sender, EventArgs e)
+        {
+            CurrentOptions.LoadFromConfig();
+            // A size of 0, 0 means no window has been saved yet, so the designer's place stays.
+            if (_config.MainWindowSize.Width > 0 && _config.MainWindowSize.Height > 0)
+            {
+                Location = _config.MainWindowLocation;
+                Size = _config.MainWindowSize;
+                ScreenOperations.IsWindowOnAnyScreen(this, (short)Width, (short)Height, true);
+            }
+            if (_config.RecentFileList != null)
+                _recentFileList.AddRange(_config.RecentFileList.Cast<string>());
+            colourSelection1.ColourSelectionWindowLocation = PaletteWindowLocation;
+
+            // Both character set views show one item for each of the 256 tiles of a set.
+            for (int i = 0; i < 256; i++)
+            {
+                currentCharset.Items.Add(i.ToString("000"));
+                lvCurrentCharacterSet.Items.Add(i.ToString("000"));
+            }
+            Init();
+        }
+
+        /// <summary>
+        /// Starts a new project: one sprite set with its first sprite, one tileset and no screen
+        /// layouts.
+        /// </summary>
+        private void Init()
+        {
+            _spriteSets.Clear();
+            _spriteSets.Add(new SpriteSet());
+            CurrentSpriteSet = 0;
+            _currentSprite = 0;
+            _spriteDef = _spriteSets[0].Sprites[0];
+            _spriteChanges.Clear();
+            undoToolStripMenuItem.Enabled = false;
+
+            Tilesets.Clear();
+            Tilesets.Add(new Tileset());
+            CurrentTileset = 0;
+            for (short i = 0; i < 4; i++)
+            {
+                Tile[i] = new Tileset.Tile();
+                _currentPatterns[i] = i;
+            }
+            _selectedCurrentPattern = 0;
+
+            ScreenLayouts.Clear();
+            _filename = "";
+            UpdateSpriteList();
+            RefreshEverything(true);
+        }
+
+        private void tsLink_Click(object sender, EventArgs e)
+        {
+            System.Diagnostics.Process.Start(tsLink.Text);
+        }
+
+        private void tsPatreon_Click(object sender, EventArgs e)
+        {
+            System.Diagnostics.Process.Start(tsPatreon.Text);
+        }
+
+        private void MenuMain_KeyUp(object sender, KeyEventArgs e)
+        {
+        }
+
         /// <summary>
         /// Saves a file in the particular filetype detected or set.
         /// </summary>

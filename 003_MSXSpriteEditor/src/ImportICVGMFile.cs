@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using MSXData;
+using FileFormat = MSXData.FileFormat;
 
 namespace MSXSpriteEditor
 {
