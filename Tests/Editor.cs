@@ -54,6 +54,29 @@ namespace MSXSpriteEditor.Tests
         }
 
         /// <summary>
+        /// Answers the next modal window (a dialog or a message box) once it is shown: the
+        /// callback gets the window and then it is closed with the given result.
+        /// </summary>
+        public static void WhenDialogShows(Action<Form> answer, DialogResult result = DialogResult.OK)
+        {
+            var main = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form == main || !form.Modal)
+                        continue;
+                    timer.Stop();
+                    answer?.Invoke(form);
+                    form.DialogResult = result;
+                    return;
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
         /// Runs a handler as its control's event would, with the control as sender.
         /// </summary>
         public static object Raise(this EditSprite form, string handler, string control, EventArgs args = null)

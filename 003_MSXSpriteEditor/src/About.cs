@@ -18,6 +18,7 @@ namespace MSXSpriteEditor
       var text = new Label
       {
         Text = "MSX/Coleco Sprite & Character Set Editor\n\nVersion: 1.00.00\n(C) 2014-25 Retro Pixel Works",
+        UseMnemonic = false,
         Location = new Point(12, 12),
         Size = new Size(336, 70)
       };

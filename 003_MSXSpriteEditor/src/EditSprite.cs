@@ -103,12 +103,24 @@ namespace MSXSpriteEditor
 
         private void tsLink_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(tsLink.Text);
+            OpenAddress(tsLink.Text);
         }
 
         private void tsPatreon_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(tsPatreon.Text);
+            OpenAddress(tsPatreon.Text);
+        }
+
+        /// <summary>
+        /// Opens a web address in the browser. Mono does not hand an address to the desktop's
+        /// opener itself, so on Unix xdg-open is started with it.
+        /// </summary>
+        static void OpenAddress(string address)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", address);
+            else
+                System.Diagnostics.Process.Start(address);
         }
 
         private void MenuMain_KeyUp(object sender, KeyEventArgs e)
