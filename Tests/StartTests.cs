@@ -60,18 +60,30 @@ namespace MSXSpriteEditor.Tests
         }
 
         [Fact]
-        public void WindowSizeIsKeptForTheNextRun()
+        public void SettingsOfOneRunAreReadByTheNext()
         {
             using (var form = Editor.Open())
             {
                 form.Size = new Size(900, 650);
+                form.CurrentOptions.OutputType = Options.OutputOptionTypes.Decimal;
+                form.CurrentOptions.SaveToConfig();
                 form.Close();
             }
-            var settings = (System.Configuration.ApplicationSettingsBase)System.Activator.CreateInstance(
-                typeof(EditSprite).Assembly.GetType("MSXSpriteEditor.Properties.Settings"), true);
-            Assert.Equal(new Size(900, 650), (Size)settings["MainWindowSize"]);
-            using (var form = Editor.Open())
-                Assert.Equal(new Size(900, 650), form.Size);
+            try
+            {
+                using (var form = Editor.Open())
+                {
+                    Assert.Equal(new Size(900, 650), form.Size);
+                    Assert.Equal(Options.OutputOptionTypes.Decimal, form.CurrentOptions.OutputType);
+                }
+            }
+            finally
+            {
+                var options = new Options();
+                options.LoadFromConfig();
+                options.OutputType = Options.OutputOptionTypes.Hex;
+                options.SaveToConfig();
+            }
         }
     }
 }

@@ -39,7 +39,7 @@ namespace MSXSpriteEditor
       return comp;
     }
 
-    readonly Properties.Settings _config = new Properties.Settings(); 
+    readonly Properties.Settings _config = Properties.Settings.Default;
 
     public enum OutputOptionTypes
     {
