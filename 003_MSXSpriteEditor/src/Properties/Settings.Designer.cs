@@ -1,11 +1,23 @@
 namespace MSXSpriteEditor.Properties
 {
     /// <summary>
-    /// The user settings kept between runs; App.config holds their defaults.
+    /// The user settings kept between runs, with their defaults. The defaults are not repeated in
+    /// an app.config: Mono does not save a setting that the program's config file also names.
     /// </summary>
     internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
+
+        /// <summary>
+        /// Mono writes a setting that still holds its default as an empty value, which reads back
+        /// as an empty text, so each setting is given its value before it is written.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (global::System.Configuration.SettingsProperty property in Properties)
+                this[property.Name] = this[property.Name];
+            base.Save();
+        }
 
         [global::System.Configuration.UserScopedSetting]
         [global::System.Configuration.DefaultSettingValue("2")]
