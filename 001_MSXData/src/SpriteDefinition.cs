@@ -90,9 +90,9 @@ namespace MSXData
             }
             d.Colour1 = Colour1;
             d.Colour2 = Colour2;
-            // SingleColour is recalculated here instead of copied. A second colour equal to the
-            // first, or equal to palette entry 0, counts as single-colour.
-            d.SingleColour = d.Colour1 == d.Colour2 || d.Colour2 == MSXColour.MSX1Palette[0];
+            // SingleColour is copied, not worked out from the two colours, which differ in a
+            // single-colour sprite too.
+            d.SingleColour = SingleColour;
             d.Name = Name;
             d.GroupName = GroupName;
         }

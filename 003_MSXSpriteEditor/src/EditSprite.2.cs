@@ -234,9 +234,10 @@ namespace MSXSpriteEditor
                         {
                             line.Append(s);
 
-                            // In the plain hex branch a layer is committed as soon as 32
-                            // characters have accumulated, and at most two layers are read.
-                            if (line.Length >= 32)
+                            // In the plain hex branch a layer is committed as soon as 64
+                            // characters (32 bytes) have accumulated, and at most two layers are
+                            // read.
+                            if (line.Length >= 64)
                             {
                                 _spriteDef.SetLayerBytes(line.ToString(), (MSXColour)MSXColour.MSX1Palette[(MSXColour.ColourName)Convert.ToInt16(layer + 1)]);
 
