@@ -230,7 +230,7 @@ namespace MSXData
                                 col2 = col3;
                                 result.Reset(7 - pixel, line);
                             } else {
-                                result.Set(pixel, line);
+                                result.Set(7 - pixel, line);
                             }
                         }
                     }

@@ -104,9 +104,8 @@ namespace MSXSpriteEditor
             switch (e.Button)
             {
                 case MouseButtons.Left:
-                    // Repeated events on the same in-cell pixel are skipped; the cell index is not
-                    // part of this check.
-                    if (px != lastPx || py != lastPy)
+                    // Repeated events on the same screen pixel are skipped.
+                    if (cx * 8 + px != lastPx || cy * 8 + py != lastPy)
                     {
                         // The column is mirrored before it reaches the tile, so px 0 is passed as
                         // 7.
@@ -118,7 +117,7 @@ namespace MSXSpriteEditor
                     }
                     break;
                 case MouseButtons.Right:
-                    if (px != lastPx || py != lastPy)
+                    if (cx * 8 + px != lastPx || cy * 8 + py != lastPy)
                     {
                         tile.Reset(7 - px, py);
                         tile.SetForeColour((short)py, palPaletteForeground.SelectedColour);
@@ -129,8 +128,8 @@ namespace MSXSpriteEditor
 
             pbScreen.Invalidate(new Rectangle(cx * cellDim, cy * cellDim, cellDim, cellDim));
 
-            lastPx = px;
-            lastPy = py;
+            lastPx = cx * 8 + px;
+            lastPy = cy * 8 + py;
 
         }
 

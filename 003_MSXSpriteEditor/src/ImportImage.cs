@@ -18,9 +18,12 @@ namespace MSXSpriteEditor
 
     public int YOffset { get; set; }
 
+    // The picture chosen with Select File, drawn in place of the clipboard's once chosen
+    private Image _picture;
+
     /// <summary>
-    /// Each read renders again from the clipboard without the hatch and replaces CurrentImage, so
-    /// the preview and colour list change to match.
+    /// Each read renders again from the clipboard (or the chosen file) without the hatch and
+    /// replaces CurrentImage, so the preview and colour list change to match.
     /// </summary>
     public Bitmap TransparentImage
     {
@@ -47,7 +50,7 @@ namespace MSXSpriteEditor
     /// </summary>
     private void GetClipBoardImage(bool transparent)
     {
-      var img = Clipboard.GetImage();
+      var img = _picture ?? Clipboard.GetImage();
       if (img != null)
       {
         CurrentImage = new Bitmap(img.Width, img.Height, PixelFormat.Format32bppRgb);
@@ -99,6 +102,16 @@ namespace MSXSpriteEditor
 
     private void bSelectFile_Click(object sender, EventArgs e)
     {
+      var ofd = new OpenFileDialog { Filter = "Image Files (*.png;*.bmp;*.gif;*.jpg)|*.png;*.bmp;*.gif;*.jpg;*.jpeg" };
+      if (ofd.ShowDialog() == DialogResult.OK)
+      {
+        tbFilename.Text = ofd.FileName;
+        // A copy takes the screen's resolution, so the picture is drawn pixel for pixel whatever
+        // resolution the file names, and the file is not kept open.
+        using (var file = Image.FromFile(ofd.FileName))
+          _picture = new Bitmap(file);
+        GetClipBoardImage(false);
+      }
     }
 
     private void pbPreview_Paint(object sender, PaintEventArgs e)

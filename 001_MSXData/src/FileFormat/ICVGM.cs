@@ -180,8 +180,7 @@ namespace MSXData.FileFormat
                                     int oldtile = tile;
 
                                     // One colour table is applied to up to three tilesets, counted
-                                    // from index 0 and not from firstTileset; the bound check only
-                                    // limits how many are touched.
+                                    // from firstTileset.
                                     for (int t=0; t<3; ++t)
                                     {
                                         if (t + firstTileset >= Tilesets.Count)
@@ -206,7 +205,7 @@ namespace MSXData.FileFormat
                                                     colour.Add(d);
                                                 }
 
-                                               Tilesets[t].Tiles[tile + n].SetColourBytes(colour.ToArray());
+                                               Tilesets[firstTileset + t].Tiles[tile + n].SetColourBytes(colour.ToArray());
                                             }
 
                                             tile += 8;
