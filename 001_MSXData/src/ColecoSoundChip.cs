@@ -158,7 +158,7 @@ namespace MSXData
 
 			noise_period_update();
 			//
-			for (c = 3; c > 0; c--)
+			for (c = 3; c >= 0; c--)
 			{
 				if (attenuation[c] < ATTENUATION_MAX)
 				{
