@@ -65,7 +65,8 @@ namespace MSXData.Compression
             set
             {
                 inputBuffer = value;
-                _dest = new byte[value.Length];
+                // Packed data can outgrow its input, and unpacking fills up to the 64K window.
+                _dest = new byte[Math.Max(MAX_ELIAS_GAMMA, value.Length * 2)];
                 for (int n=0; n<optimals.Length; ++n)
                 {
                     optimals[n] = new Optimal();
@@ -611,7 +612,7 @@ namespace MSXData.Compression
 		{
 			// Carry is set from bit 8 as it was before the mask, so it holds the bit just shifted
 			// out of the byte.
-			flag_carry = ((reg_A & 0x0100) == 0);
+			flag_carry = ((reg_A & 0x0100) != 0);
 			reg_A = MaskByte(reg_A);
 			flag_zero = (reg_A == 0);
 		}
@@ -659,12 +660,12 @@ namespace MSXData.Compression
 			{
 				read_bit();
 				nbits++;
-				// Seventeen zero bits yield 0, the end or literal block marker.
-				if (nbits == 17)
+				// Sixteen zero bits yield 0, the end or literal block marker.
+				if (nbits == 16)
 					break;
 			}
 
-			if (nbits < 17)
+			if (flag_carry)
 			{
 				for (i = 1; i < nbits; i++)
 				{
