@@ -950,6 +950,23 @@ namespace MSXSpriteEditor
 
         private void TileFlipVertical_Click(object sender, EventArgs e)
         {
+            MarkChange();
+
+            for (int x = 0; x < 16; x++)
+            {
+                // Only the top half is walked so each pair is swapped once: y=0 pairs with y=15,
+                // which is row 7 of the tile below it. The row colours stay in place.
+                for (int y = 0; y < 8; y++)
+                {
+                    int t1 = (x / 8) + (y / 8) * 2;
+                    bool temp = Tile[t1][x % 8, y % 8];
+
+                    int t2 = (x / 8) + ((16 - y - 1) / 8) * 2;
+                    Tile[t1][x % 8, y % 8] = Tile[t2][x % 8, (16 - y - 1) % 8];
+                    Tile[t2][x % 8, (16 - y - 1) % 8] = temp;
+                }
+            }
+            TileDesignChanged(sender);
         }
 
         private void TileFlipHorizontal_Click(object sender, EventArgs e)
@@ -963,7 +980,7 @@ namespace MSXSpriteEditor
                 for (int x = 0; x < 8; x++)
                 {
                     int t1 = (x / 8) + (y / 8) * 2;
-                    bool temp = Tools.GetBit(Tile[t1].Data[y % 8], x % 8);
+                    bool temp = Tile[t1][x % 8, y % 8];
 
                     int t2 = ((16 - x - 1) / 8) + (y / 8) * 2;
                     Tile[t1][x % 8, y % 8] = Tile[t2][(16 - x - 1) % 8, y % 8];
