@@ -72,6 +72,7 @@ namespace MSXSpriteEditor.Tests
                 tiles.Tiles[1].SetPatternBytes("183C7EFF00FF55AA");
                 tiles.Tiles[1].SetColourBytes("F1E2D3C4B5A69788");
                 tiles.Tiles[1].Name = "brick";
+                form.Tilesets.Add(new Tileset { Name = "floors" });
                 var layout = new ScreenLayout { Name = "level 1" };
                 layout.Tileset[2] = 1;
                 layout.Data[31, 23] = 1;
@@ -93,8 +94,8 @@ namespace MSXSpriteEditor.Tests
                 Assert.False(bat.SingleColour);
                 Assert.Equal(new[] { MSXColour.ColourName.DarkBlue, MSXColour.ColourName.White, MSXColour.ColourName.DarkBlue, MSXColour.ColourName.White },
                     new[] { bat.Colour1.Name, bat.Colour2.Name, bat.grid[7, 7].Name, bat.grid[3, 9].Name });
-                var tiles = form.Tilesets.Single();
-                Assert.Equal("walls", tiles.Name);
+                Assert.Equal(new[] { "walls", "floors" }, form.Tilesets.Select(t => t.Name));
+                var tiles = form.Tilesets[0];
                 Assert.Equal("183C7EFF00FF55AA", tiles.Tiles[1].GetPatternBytes());
                 Assert.Equal("F1E2D3C4B5A69788", tiles.Tiles[1].GetColourBytes());
                 var layout = form.ScreenLayouts.Single();

@@ -71,14 +71,15 @@ namespace MSXSpriteEditor.Tests
         public void SoundTablesWrittenReadBackTheSame()
         {
             var tables = new SoundTables();
-            tables.fromString("tune: ; comment 0x11\n.db 0x40,0xFE ; A4\n.db 0x20,0x123,0x03\n");
+            tables.fromString("tune: ; comment 0x11\n.db 0x40,0xFE ; A4\n.db 0x20,0x123,0x03\nbass:\n.db 0x80,0x02\n");
             Assert.Equal(new[] { 0x40, 0xFE, 0x20 }, tables.table[0]);
 
             var again = new SoundTables();
             again.fromString(tables.ToString());
-            Assert.Equal(1, again.nbrtables);
-            Assert.Equal("tune", again.label[0]);
+            Assert.Equal(2, again.nbrtables);
+            Assert.Equal(new[] { "tune", "bass" }, again.label.Take(2));
             Assert.Equal(tables.table[0], again.table[0]);
+            Assert.Equal(new[] { 0x80, 0x02 }, again.table[1]);
         }
 
         [Fact]

@@ -285,6 +285,25 @@ namespace MSXSpriteEditor.Tests
         }
 
         [Fact]
+        public void CopyPasteAndUndoOfASprite()
+        {
+            using (var form = Editor.Open())
+            {
+                Stroke(form, MouseButtons.Left, new Point(2, 3), new Point(3, 3));
+                var drawn = Cells(form);
+                form.Call("CopyToolStripMenuItem_Click", null, EventArgs.Empty);
+                form.Raise("NewSprite_Click", "NewSprite");
+                Stroke(form, MouseButtons.Left, new Point(9, 9));
+                var before = Cells(form);
+
+                form.Call("PastToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(drawn, Cells(form));
+                form.Call("UndoToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(before, Cells(form));
+            }
+        }
+
+        [Fact]
         public void UndoBringsBackTheNameAndGroupInTheirBoxes()
         {
             using (var form = Editor.Open())

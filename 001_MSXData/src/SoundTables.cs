@@ -44,7 +44,7 @@ namespace MSXData
             {
                 // Each table is written as its label, then one ".db" line of two-digit hex bytes
                 // separated by commas.
-                sb.Append(label[count] + ":/n"); //n to denote CR/LF
+                sb.Append(label[count] + ":\n");
                 sb.Append(".db    ");
                 for (int inner = 0; inner < table[count].Count; inner++)
                 {
@@ -57,7 +57,7 @@ namespace MSXData
                     }
                     else
                     {
-                        sb.Append("/n");
+                        sb.Append("\n");
                     }
                 }
             }

@@ -513,6 +513,7 @@ namespace MSXData
             {
                 string p = element.Attribute("pattern").Value;
                 string c = element.Attribute("colour").Value;
+                Name = element.Attribute("name")?.Value;
 
                 SetPatternBytes(p);
                 SetColourBytes(c);

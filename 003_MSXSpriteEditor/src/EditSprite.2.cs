@@ -682,11 +682,11 @@ namespace MSXSpriteEditor
                         // Reading starts at the first Sprite element in the clipboard text. Any
                         // exception, such as non-XML text, ends the paste with no message.
                         reader.ReadToFollowing("Sprite");
+                        MarkChange();
                         if (!_spriteDef.LoadFromFile(reader))
                             return;
 
                         SpriteName.Text = _spriteDef.Name;
-                        MarkChange();
                         SpriteDesignChanged(Rectangle.Empty);
                     }
                 }

@@ -68,6 +68,7 @@ namespace MSXSpriteEditor
                 currentCharset.Items.Add(i.ToString("000"));
                 lvCurrentCharacterSet.Items.Add(i.ToString("000"));
             }
+            LoadDemoMusic();
             Init();
         }
 
