@@ -298,7 +298,7 @@ namespace MSXSpriteEditor.Tests
             Assert.Equal("6161616161616161", dat.Tilesets[1].Tiles[8].GetColourBytes());
             Assert.True(dat.Tilesets[0].Tiles[0].ColourData.All(r => r.IsBlank));
 
-            var sprite = dat.SpriteDefinitions[0];
+            var sprite = dat.SpriteDefinitions.Single();
             Assert.NotEqual(MSXColour.ColourName.Transparent, sprite.grid[0, 0].Name);
             Assert.NotEqual(MSXColour.ColourName.Transparent, sprite.grid[15, 15].Name);
             Assert.Equal(MSXColour.ColourName.Transparent, sprite.grid[1, 0].Name);

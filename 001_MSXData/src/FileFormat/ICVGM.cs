@@ -55,7 +55,8 @@ namespace MSXData.FileFormat
                     }
                     break;
                 case FileSection.SPRITE:
-                    if (currentSprite != null)
+                    // A sprite started after the last full 32 bytes holds no data and is dropped.
+                    if (currentSprite != null && index > 0)
                     {
                         SpriteDefinitions.Add(currentSprite);
                         currentSprite = null;
