@@ -31,34 +31,16 @@ namespace MSXSpriteEditor.Tests
         }
 
         /// <summary>
-        /// Answers the next modal form of type T with answer, from a timer in its message loop.
+        /// Answers the next modal form, of type T, with answer.
         /// </summary>
         static void Answer<T>(Action<T> answer) where T : Form
         {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null)
-                    return;
-                timer.Stop();
-                answer(form);
-            };
-            timer.Start();
+            Editor.WhenDialogShows(form => answer((T)form));
         }
 
         static void AnswerMessageBox(string button)
         {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box == null)
-                    return;
-                timer.Stop();
-                box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-            };
-            timer.Start();
+            Editor.WhenDialogShows(box => box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick());
         }
 
         [Fact]
@@ -226,7 +208,7 @@ namespace MSXSpriteEditor.Tests
         }
 
         [Theory]
-        [InlineData(Options.OutputLanguages.Assembler, Options.OutputOptionTypes.Hex, 8)]
+        [InlineData(Options.OutputLanguages.Assembler, Options.OutputOptionTypes.Hex, 4)]
         [InlineData(Options.OutputLanguages.Assembler, Options.OutputOptionTypes.HexBlock, 8)]
         [InlineData(Options.OutputLanguages.C, Options.OutputOptionTypes.Decimal, 16)]
         [InlineData(Options.OutputLanguages.CVBasic, Options.OutputOptionTypes.Hex, 8)]
@@ -252,7 +234,8 @@ namespace MSXSpriteEditor.Tests
                 Assert.True(text.IndexOf("_PAT") < text.IndexOf("_COL"));
 
                 set.Clear();
-                form.Raise("CharSetImportFromClipboard_Click", "charSetImportFromClipboard");
+                using (Editor.WhenDialogShows(d => d.Close()))
+                    form.Raise("CharSetImportFromClipboard_Click", "charSetImportFromClipboard");
                 Assert.Equal(expected, set.Tiles.Select(t => t.GetPatternBytes() + t.GetColourBytes()).ToArray());
             }
         }

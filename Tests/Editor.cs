@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -54,26 +55,22 @@ namespace MSXSpriteEditor.Tests
         }
 
         /// <summary>
-        /// Answers the next modal window (a dialog or a message box) once it is shown: the
-        /// callback gets the window and then it is closed with the given result.
+        /// Runs act on the next modal window (a dialog or a message box) once it is open; act must
+        /// close it. Disposing the timer stops the wait when no window came.
         /// </summary>
-        public static void WhenDialogShows(Action<Form> answer, DialogResult result = DialogResult.OK)
+        public static Timer WhenDialogShows(Action<Form> act)
         {
-            var main = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
-            var timer = new Timer { Interval = 50 };
+            var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form == main || !form.Modal)
-                        continue;
-                    timer.Stop();
-                    answer?.Invoke(form);
-                    form.DialogResult = result;
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog == null)
                     return;
-                }
+                timer.Stop();
+                act(dialog);
             };
             timer.Start();
+            return timer;
         }
 
         /// <summary>

@@ -14,25 +14,6 @@ namespace MSXSpriteEditor.Tests
     public class ScreenLayoutTests
     {
         /// <summary>
-        /// Runs act on the next modal dialog once it is open; act must close it. Disposing the
-        /// timer stops the wait when no dialog came.
-        /// </summary>
-        static Timer WhenShown(Action<Form> act)
-        {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (dialog == null)
-                    return;
-                timer.Stop();
-                act(dialog);
-            };
-            timer.Start();
-            return timer;
-        }
-
-        /// <summary>
         /// Types a file name into the open or save dialog and presses its OK button.
         /// </summary>
         static void ChooseFile(Form dialog, string filename, string button)
@@ -85,16 +66,16 @@ namespace MSXSpriteEditor.Tests
                 Assert.Equal(1, form.Get<ComboBox>("cbTilesetBlock1").SelectedIndex);
 
                 // No keeps the layout, Yes deletes it.
-                using (WhenShown(d => d.DialogResult = DialogResult.No))
+                using (Editor.WhenDialogShows(d => d.DialogResult = DialogResult.No))
                     form.Raise("bDelScreenLayout_Click", "bDelScreenLayout");
                 Assert.Equal(2, form.ScreenLayouts.Count);
-                using (WhenShown(d => d.DialogResult = DialogResult.Yes))
+                using (Editor.WhenDialogShows(d => d.DialogResult = DialogResult.Yes))
                     form.Raise("bDelScreenLayout_Click", "bDelScreenLayout");
                 Assert.Equal(new[] { "screen_2" }, form.ScreenLayouts.Select(l => l.Name));
                 Assert.Equal(new object[] { "screen_2" }, list.Items.Cast<object>());
 
                 // Deleting the last one leaves no name to edit and nothing to delete.
-                using (WhenShown(d => d.DialogResult = DialogResult.Yes))
+                using (Editor.WhenDialogShows(d => d.DialogResult = DialogResult.Yes))
                     form.Raise("bDelScreenLayout_Click", "bDelScreenLayout");
                 Assert.Empty(form.ScreenLayouts);
                 Assert.Equal("", form.Get<TextBox>("tbScreenLayoutName").Text);
@@ -162,7 +143,7 @@ namespace MSXSpriteEditor.Tests
 
                 Form message = null;
                 Clipboard.SetText("db 1,zz");
-                using (WhenShown(d => { message = d; d.Close(); }))
+                using (Editor.WhenDialogShows(d => { message = d; d.Close(); }))
                     form.Raise("bScreenLayoutImport_Click", "bScreenLayoutImport");
                 Assert.NotNull(message);
             }
@@ -174,7 +155,7 @@ namespace MSXSpriteEditor.Tests
             using (var form = OpenWithLayout())
             {
                 EditScreen shown = null;
-                using (WhenShown(d =>
+                using (Editor.WhenDialogShows(d =>
                 {
                     shown = (EditScreen)d;
                     // A click on an empty cell claims the first free tile, 1, and sets the pixel.
@@ -218,7 +199,7 @@ namespace MSXSpriteEditor.Tests
             using (var dialog = new ImportImage())
             {
                 dialog.Show();
-                using (WhenShown(d => ChooseFile(d, file, "Open")))
+                using (Editor.WhenDialogShows(d => ChooseFile(d, file, "Open")))
                     dialog.Call("bSelectFile_Click", null, EventArgs.Empty);
 
                 Assert.Equal(file, dialog.Get<TextBox>("tbFilename").Text);
@@ -244,7 +225,7 @@ namespace MSXSpriteEditor.Tests
                 form.ScreenLayouts[0].Tileset[1] = 1;
                 form.ScreenLayouts[0].Data[2, 9] = 7;
 
-                using (WhenShown(d => ChooseFile(d, file, "Save")))
+                using (Editor.WhenDialogShows(d => ChooseFile(d, file, "Save")))
                     form.Raise("exportScreenShot_Click", "exportScreenShot");
             }
             using (var shot = new Bitmap(file))
@@ -310,7 +291,7 @@ namespace MSXSpriteEditor.Tests
             string file = WriteDatFile();
             using (var form = OpenWithLayout())
             {
-                using (WhenShown(d =>
+                using (Editor.WhenDialogShows(d =>
                 {
                     ((ImportICVGMFile)d).Input = new ICVGM();
                     ((ImportICVGMFile)d).Input.Load(file);
@@ -326,7 +307,7 @@ namespace MSXSpriteEditor.Tests
                 Assert.Equal(4, form.Get<ComboBox>("cbTilesetBlock0").Items.Count);
                 Assert.Contains(form.Get<List<SpriteSet>>("_spriteSets")[0].Sprites, s => s.Name == "SPRITE_DAT_00");
 
-                using (WhenShown(d =>
+                using (Editor.WhenDialogShows(d =>
                 {
                     ((ImportICVGMFile)d).Input = new ICVGM();
                     ((ImportICVGMFile)d).Input.Load(file);

@@ -26,8 +26,8 @@ namespace MSXSpriteEditor.Tests
             using (var form = Editor.Open())
             {
                 string text = null;
-                Editor.WhenDialogShows(dialog => text = string.Join("\n", dialog.Controls.Cast<Control>().Select(c => c.Text)));
-                form.Raise("AboutToolStripMenuItem_Click", "aboutToolStripMenuItem");
+                using (Editor.WhenDialogShows(dialog => { text = string.Join("\n", dialog.Controls.Cast<Control>().Select(c => c.Text)); dialog.Close(); }))
+                    form.Raise("AboutToolStripMenuItem_Click", "aboutToolStripMenuItem");
                 Assert.Contains("MSX/Coleco Sprite & Character Set Editor", text);
                 Assert.Contains(form.Get<ToolStripStatusLabel>("tsVersion").Text, text);
                 Assert.Contains(form.Get<ToolStripStatusLabel>("tsCopyright").Text, text);

@@ -436,7 +436,7 @@ namespace MSXSpriteEditor
                     sw.Write(c ? " " : "   " + CurrentOptions.OutputCommandText + " ");
                     string val = table == 0 ? t.GetPatternBytes() : t.GetColourBytes();
                     for (int a = 0; a < val.Length; a += 2)
-                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (((a + 2) / 2) % CurrentOptions.OutputValuesPerLine == 0 ? "" : ","));
+                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (a + 2 < val.Length ? "," : ""));
                     sw.Write(c ? ", {0} {1:000}" : " {0} {1:000}", comment, index++);
                     if (!string.IsNullOrEmpty(t.Name))
                         sw.Write(" {0}", t.Name);

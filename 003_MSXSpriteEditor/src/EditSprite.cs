@@ -282,7 +282,7 @@ namespace MSXSpriteEditor
                                     sw.Write("   " + CurrentOptions.OutputCommandText + " ");
                                     string val = t.GetPatternBytes();
                                     for (int a = 0; a < val.Length; a += 2)
-                                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (((a + 2) / 2) % CurrentOptions.OutputValuesPerLine == 0 ? "" : ","));
+                                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (a + 2 < val.Length ? "," : ""));
                                     // The zero-padded tile index in the trailing comment is the
                                     // tile's position in ts.Tiles, so it matches the tile number
                                     // the hardware uses when the table is loaded in order.
@@ -303,7 +303,7 @@ namespace MSXSpriteEditor
                                     sw.Write("   " + CurrentOptions.OutputCommandText + " ");
                                     string val = t.GetColourBytes();
                                     for (int a = 0; a < val.Length; a += 2)
-                                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (((a + 2) / 2) % CurrentOptions.OutputValuesPerLine == 0 ? "" : ","));
+                                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (a + 2 < val.Length ? "," : ""));
                                     sw.Write(" ' {0:000}", index++);
                                     if (!string.IsNullOrEmpty(t.Name))
                                         sw.Write(" {0}", t.Name);
@@ -519,7 +519,7 @@ namespace MSXSpriteEditor
                                     sw.Write(" ");
                                     string val = t.GetPatternBytes();
                                     for (int a = 0; a < val.Length; a += 2)
-                                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (((a + 2) / 2) % CurrentOptions.OutputValuesPerLine == 0 ? "" : ","));
+                                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (a + 2 < val.Length ? "," : ""));
                                     // The comma after each tile's bytes joins the tiles inside one
                                     // array. The last tile also gets one, so the array ends with a
                                     // trailing comma before '};', which C initialisers accept.
@@ -538,7 +538,7 @@ namespace MSXSpriteEditor
                                     sw.Write(" ");
                                     string val = t.GetColourBytes();
                                     for (int a = 0; a < val.Length; a += 2)
-                                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (((a + 2) / 2) % CurrentOptions.OutputValuesPerLine == 0 ? "" : ","));
+                                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (a + 2 < val.Length ? "," : ""));
                                     sw.Write(", // {0:000}", index++);
                                     if (!string.IsNullOrEmpty(t.Name))
                                         sw.Write(" {0}", t.Name);
@@ -743,7 +743,7 @@ namespace MSXSpriteEditor
                                     sw.Write("   " + CurrentOptions.OutputCommandText + " ");
                                     string val = t.GetPatternBytes();
                                     for (int a = 0; a < val.Length; a += 2)
-                                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (((a + 2) / 2) % CurrentOptions.OutputValuesPerLine == 0 ? "" : ","));
+                                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (a + 2 < val.Length ? "," : ""));
                                     sw.Write(" ; {0:000}", index++);
                                     if (!string.IsNullOrEmpty(t.Name))
                                         sw.Write(" {0}", t.Name);
@@ -759,7 +759,7 @@ namespace MSXSpriteEditor
                                     sw.Write("   " + CurrentOptions.OutputCommandText + " ");
                                     string val = t.GetColourBytes();
                                     for (int a = 0; a < val.Length; a += 2)
-                                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (((a + 2) / 2) % CurrentOptions.OutputValuesPerLine == 0 ? "" : ","));
+                                        sw.Write(CurrentOptions.GetValueOutput(val.Substring(a, 2)) + (a + 2 < val.Length ? "," : ""));
                                     sw.Write(" ; {0:000}", index++);
                                     if (!string.IsNullOrEmpty(t.Name))
                                         sw.Write(" {0}", t.Name);
