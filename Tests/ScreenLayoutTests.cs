@@ -14,6 +14,15 @@ namespace MSXSpriteEditor.Tests
     public class ScreenLayoutTests
     {
         /// <summary>
+        /// Mono's file dialog falls back to the Desktop folder when the folder it remembers is
+        /// gone, and stops on a message box if there is no Desktop either.
+        /// </summary>
+        public ScreenLayoutTests()
+        {
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
+        }
+
+        /// <summary>
         /// Types a file name into the open or save dialog and presses its OK button.
         /// </summary>
         static void ChooseFile(Form dialog, string filename, string button)
