@@ -10,15 +10,9 @@ namespace MSXData.Compression
     /// 10 and five bits for 1 to 32, 0 and a byte for 33 to 288, or 11, the high bits and a byte
     /// beyond that. Seven 0 bits where a length belongs, then a 0, end the data.
     /// </summary>
-    public class Dan3 : ICompression
+    public class Dan3 : BitPacker, ICompression
     {
-        public byte[] Dest { get; private set; }
-
         static readonly int MaxLength = 254;
-
-        int _index;
-        int _bitIndex;
-        int _bitMask;
 
         /// <summary>
         /// Takes the longest earlier match at each place when it costs fewer bits than literals;
@@ -26,9 +20,7 @@ namespace MSXData.Compression
         /// </summary>
         public int Compress(byte[] data)
         {
-            Dest = new byte[data.Length * 2 + 16];
-            _index = 0;
-            _bitMask = 0;
+            Start(data.Length * 2 + 16);
 
             int extra = 0;
             while (extra < 7 && 288 + (1 << (9 + extra)) < data.Length - 1)
@@ -136,25 +128,6 @@ namespace MSXData.Compression
                 WriteBits(value >> 8, extra + 1);
                 Dest[_index++] = (byte)(value & 0xFF);
             }
-        }
-
-        void WriteBits(int value, int size)
-        {
-            for (int b = size - 1; b >= 0; b--)
-                WriteBit((value >> b) & 1);
-        }
-
-        void WriteBit(int value)
-        {
-            if (_bitMask == 0)
-            {
-                _bitMask = 128;
-                _bitIndex = _index;
-                Dest[_index++] = 0;
-            }
-            if (value != 0)
-                Dest[_bitIndex] |= (byte)_bitMask;
-            _bitMask >>= 1;
         }
     }
 }

@@ -9,18 +9,12 @@ namespace MSXData.Compression
     /// after the leading one, then a 0), then its offset less one as a byte; when that byte's top
     /// bit is set in modes 1 to 5, mode + 1 more bits follow. A length of 17 bits ends the data.
     /// </summary>
-    public class Pletter : ICompression
+    public class Pletter : BitPacker, ICompression
     {
-        public byte[] Dest { get; private set; }
-
         /// <summary>
         /// The longest offset each mode can reach.
         /// </summary>
         static readonly int[] MaxOffset = { 256, 640, 1152, 2176, 4224, 8320 };
-
-        int _index;
-        int _bitIndex;
-        int _bitMask;
 
         /// <summary>
         /// Packs the data in every mode and keeps the shortest result.
@@ -47,9 +41,7 @@ namespace MSXData.Compression
         /// </summary>
         int Pack(byte[] data, int mode)
         {
-            Dest = new byte[data.Length * 2 + 16];
-            _index = 0;
-            _bitMask = 0;
+            Start(data.Length * 2 + 16);
             WriteBits(mode, 3);
             Dest[_index++] = data[0];
 
@@ -134,25 +126,6 @@ namespace MSXData.Compression
             value -= 128;
             Dest[_index++] = (byte)(0x80 | (value & 0x7F));
             WriteBits(value >> 7, mode + 1);
-        }
-
-        void WriteBits(int value, int size)
-        {
-            for (int b = size - 1; b >= 0; b--)
-                WriteBit((value >> b) & 1);
-        }
-
-        void WriteBit(int value)
-        {
-            if (_bitMask == 0)
-            {
-                _bitMask = 128;
-                _bitIndex = _index;
-                Dest[_index++] = 0;
-            }
-            if (value != 0)
-                Dest[_bitIndex] |= (byte)_bitMask;
-            _bitMask >>= 1;
         }
     }
 }
