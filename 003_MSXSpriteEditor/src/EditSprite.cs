@@ -125,9 +125,9 @@ namespace MSXSpriteEditor
         static void OpenAddress(string address)
         {
             if (Environment.OSVersion.Platform == PlatformID.Unix)
-                System.Diagnostics.Process.Start("xdg-open", address);
+                Process.Start("xdg-open", address);
             else
-                System.Diagnostics.Process.Start(address);
+                Process.Start(address);
         }
 
         private void MenuMain_KeyUp(object sender, KeyEventArgs e)
