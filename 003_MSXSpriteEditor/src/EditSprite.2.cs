@@ -786,11 +786,20 @@ namespace MSXSpriteEditor
             // draw marker outline            
             e.Graphics.DrawRectangle(pen, 0, 0, characterEdit.Size.Width - 1, characterEdit.Size.Height - 1);
 
+            DrawBoundaryMarkers(e, pixelSize);
+        }
+
+        /// <summary>
+        /// The 8x8 boundary markers over a 16x16 grid of pixelSize cells, when "Display 8x8
+        /// boundary markers" is checked.
+        /// </summary>
+        private void DrawBoundaryMarkers(PaintEventArgs e, short pixelSize)
+        {
             // if "advanced" mode is on,
             // draw crosshatches at the corner.
             if (!cbDisplayMarkers.Checked)
                 return;
-            pen = new Pen(Color.Red)
+            Pen pen = new Pen(Color.Red)
             {
                 Width = 3
             };

@@ -1306,21 +1306,7 @@ namespace MSXSpriteEditor
                 }
             }
 
-            // The 8x8 boundary markers, as characterEdit_Paint draws them
-            if (!cbDisplayMarkers.Checked)
-                return;
-            int full = _spriteDef.SpriteSize * pixelSize;
-            pen = new Pen(Color.Red)
-            {
-                Width = 3
-            };
-
-            e.Graphics.DrawLines(pen, new Point[] { new Point(0, pixelSize / 2), new Point(0, 0), new Point(pixelSize / 2, 0) });
-            e.Graphics.DrawLines(pen, new Point[] { new Point(full - 1, pixelSize / 2), new Point(full - 1, 0), new Point(full - pixelSize / 2, 0) });
-            e.Graphics.DrawLines(pen, new Point[] { new Point(0, full - pixelSize / 2), new Point(0, full - 1), new Point(pixelSize / 2, full - 1) });
-            e.Graphics.DrawLines(pen, new Point[] { new Point(full - 1, full - pixelSize / 2), new Point(full - 1, full - 1), new Point(full - pixelSize / 2, full - 1) });
-            e.Graphics.DrawLine(pen, new Point(full / 2, full / 2 - pixelSize / 2), new Point(full / 2, full / 2 + pixelSize / 2));
-            e.Graphics.DrawLine(pen, new Point(full / 2 - pixelSize / 2, full / 2), new Point(full / 2 + pixelSize / 2, full / 2));
+            DrawBoundaryMarkers(e, pixelSize);
         }
 
         /// <summary>
