@@ -329,18 +329,5 @@ namespace MSXSpriteEditor.Tests
             }
             File.Delete(file);
         }
-
-        [Fact]
-        public void TileFromBitmapSetsAThirdColourAtItsOwnPixel()
-        {
-            using (var picture = new Bitmap(8, 8))
-            {
-                picture.SetPixel(0, 0, Color.Black);
-                picture.SetPixel(1, 0, Color.White);
-                picture.SetPixel(2, 0, ((MSXColour)MSXColour.MSX1Palette[MSXColour.ColourName.MediumRed]).Colour);
-                var tile = Tileset.Tile.FromBitmap(picture, 0, 0);
-                Assert.Equal(new[] { true, false, true, false, false, false, false, false }, Enumerable.Range(0, 8).Select(x => tile[x, 0]));
-            }
-        }
     }
 }

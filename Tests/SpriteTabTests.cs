@@ -381,7 +381,7 @@ namespace MSXSpriteEditor.Tests
                 var drawn = Cells(form);
                 Current(form).Init();
                 using (CloseDialogs())
-                    Assert.True(form.ImportFromText(hex.Text));
+                    Assert.True(form.ImportFromText(hex.Text.Replace(",", ", ")));
                 Assert.Equal(drawn, Cells(form));
             }
         }

@@ -137,7 +137,7 @@ namespace MSXData
                 // Any "h" anywhere in the token, not just a suffix, selects hex; the later prefix
                 // checks only run when no "h" is present.
                 if (num.ToLower().Contains("h"))//if it contains an h, then it's hex
-                  num2 = System.Convert.ToInt16(num.TrimEnd('h', 'H'), 16);
+                  num2 = System.Convert.ToInt16(num.Trim().TrimEnd('h', 'H'), 16);
                 else if (num.Trim().StartsWith("&"))//if it starts with an &, then it's hex
                   num2 = System.Convert.ToInt16(num.Trim().TrimStart('&'), 16);
                 else if (num.Trim().StartsWith("%"))//if it starts with an %, then it's binary

@@ -204,7 +204,7 @@ namespace MSXSpriteEditor
                                 // re-emitted as two hex digits, so "0FFh", "%11111111" and "255"
                                 // all become "FF".
                                 if (item.ToLower().Contains("h"))
-                                    value = Convert.ToInt16(item.TrimEnd(new char[] { 'h', 'H' }), 16);
+                                    value = Convert.ToInt16(item.Trim().TrimEnd(new char[] { 'h', 'H' }), 16);
                                 else if (item.Trim().StartsWith("%"))
                                     value = Convert.ToInt16(item.Trim().Substring(1), 2);
                                 else if (item.Trim() != "")
