@@ -1050,63 +1050,43 @@ namespace MSXSpriteEditor
         }
 
         /// <summary>
-        /// Moves the design one cell up; the bottom row is left transparent.
+        /// Moves the design dx, dy cells; the cells left behind become transparent.
         /// </summary>
+        private void ShiftSprite(int dx, int dy)
+        {
+            MarkChange();
+            int size = _spriteDef.SpriteSize;
+            MSXColour[,] source = (MSXColour[,])_spriteDef.grid.Clone();
+            for (int x = 0; x < size; x++)
+            {
+                for (int y = 0; y < size; y++)
+                {
+                    int fromX = x - dx, fromY = y - dy;
+                    _spriteDef.grid[x, y] = (fromX < 0 || fromX >= size || fromY < 0 || fromY >= size) ?
+                        (MSXColour)MSXColour.MSX1Palette[0] : source[fromX, fromY];
+                }
+            }
+            SpriteDesignChanged(Rectangle.Empty);
+        }
+
         private void ShiftUp_Click(object sender, EventArgs e)
         {
-            MarkChange();
-            for (int x = 0; x < _spriteDef.SpriteSize; x++)
-            {
-                for (int y = 0; y < _spriteDef.SpriteSize - 1; y++)
-                    _spriteDef.grid[x, y] = _spriteDef.grid[x, y + 1];
-                _spriteDef.grid[x, _spriteDef.SpriteSize - 1] = (MSXColour)MSXColour.MSX1Palette[0];
-            }
-            SpriteDesignChanged(Rectangle.Empty);
+            ShiftSprite(0, -1);
         }
 
-        /// <summary>
-        /// Moves the design one cell down; the top row is left transparent.
-        /// </summary>
         private void ShiftDown_Click(object sender, EventArgs e)
         {
-            MarkChange();
-            for (int x = 0; x < _spriteDef.SpriteSize; x++)
-            {
-                for (int y = _spriteDef.SpriteSize - 1; y > 0; y--)
-                    _spriteDef.grid[x, y] = _spriteDef.grid[x, y - 1];
-                _spriteDef.grid[x, 0] = (MSXColour)MSXColour.MSX1Palette[0];
-            }
-            SpriteDesignChanged(Rectangle.Empty);
+            ShiftSprite(0, 1);
         }
 
-        /// <summary>
-        /// Moves the design one cell left; the right column is left transparent.
-        /// </summary>
         private void ShiftLeft_Click(object sender, EventArgs e)
         {
-            MarkChange();
-            for (int y = 0; y < _spriteDef.SpriteSize; y++)
-            {
-                for (int x = 0; x < _spriteDef.SpriteSize - 1; x++)
-                    _spriteDef.grid[x, y] = _spriteDef.grid[x + 1, y];
-                _spriteDef.grid[_spriteDef.SpriteSize - 1, y] = (MSXColour)MSXColour.MSX1Palette[0];
-            }
-            SpriteDesignChanged(Rectangle.Empty);
+            ShiftSprite(-1, 0);
         }
 
-        /// <summary>
-        /// Moves the design one cell right; the left column is left transparent.
-        /// </summary>
         private void ShiftRight_Click(object sender, EventArgs e)
         {
-            MarkChange();
-            for (int y = 0; y < _spriteDef.SpriteSize; y++)
-            {
-                for (int x = _spriteDef.SpriteSize - 1; x > 0; x--)
-                    _spriteDef.grid[x, y] = _spriteDef.grid[x - 1, y];
-                _spriteDef.grid[0, y] = (MSXColour)MSXColour.MSX1Palette[0];
-            }
-            SpriteDesignChanged(Rectangle.Empty);
+            ShiftSprite(1, 0);
         }
 
         /// <summary>
