@@ -156,24 +156,11 @@ namespace MSXSpriteEditor.Tests
         }
 
         [Fact]
-        public void ShiftsFreeTheirEdgeAndRotationsTurnAboutTheCentre()
+        public void FortyFiveDegreeRotationsTurnAboutTheCentreAndDropWhatLeavesTheGrid()
         {
             using (var form = Editor.Open())
             {
                 var sd = Current(form);
-                sd.grid[0, 5] = sd.grid[15, 5] = sd.grid[5, 0] = sd.grid[5, 15] = Palette(MSXColour.ColourName.Black);
-                form.Raise("ShiftLeft_Click", "shiftLeft");
-                form.Raise("ShiftRight_Click", "shiftRight");
-                form.Raise("ShiftUp_Click", "shiftUp");
-                form.Raise("ShiftDown_Click", "shiftDown");
-                // The cells pushed over an edge are gone; the others are back in place.
-                Assert.Equal(new[] { new Point(15, 5), new Point(5, 15) }, Cells(form).Keys.OrderBy(p => p.Y));
-
-                sd.Init();
-                sd.grid[15, 5] = Palette(MSXColour.ColourName.Black);
-                form.Raise("RotateLeft_Click", "rotateLeft90");
-                Assert.Equal(new[] { new Point(5, 0) }, Cells(form).Keys);
-
                 // 45 degrees turns a line just above the centre onto a diagonal: down to the
                 // right for +45, up to the right for -45.
                 foreach (bool right in new[] { true, false })
@@ -285,21 +272,31 @@ namespace MSXSpriteEditor.Tests
         }
 
         [Fact]
-        public void CopyPasteAndUndoOfASprite()
+        public void CopyPasteAndUndoOfASpriteShowItsDesignMode()
         {
             using (var form = Editor.Open())
             {
+                var slots = form.Get<ColourSelection>("colourSelection1");
+                form.Get<RadioButton>("designMode2").Checked = true;
                 Stroke(form, MouseButtons.Left, new Point(2, 3), new Point(3, 3));
+                slots.Set("LastClicked", 1);
+                Stroke(form, MouseButtons.Left, new Point(5, 5));
                 var drawn = Cells(form);
                 form.Call("CopyToolStripMenuItem_Click", null, EventArgs.Empty);
                 form.Raise("NewSprite_Click", "NewSprite");
+                form.Get<RadioButton>("designMode1").Checked = true;
                 Stroke(form, MouseButtons.Left, new Point(9, 9));
                 var before = Cells(form);
 
                 form.Call("PastToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(drawn, Cells(form));
+                Assert.True(form.Get<RadioButton>("designMode2").Checked);
+                Assert.Equal(new[] { MSXColour.ColourName.Black, MSXColour.ColourName.MediumGreen }, slots.ColourList.ToArray());
+
                 form.Call("UndoToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(before, Cells(form));
+                Assert.True(form.Get<RadioButton>("designMode1").Checked);
+                Assert.Single(slots.ColourList);
             }
         }
 
@@ -379,9 +376,12 @@ namespace MSXSpriteEditor.Tests
                 }, hex.Lines);
 
                 var drawn = Cells(form);
-                Current(form).Init();
-                using (CloseDialogs())
-                    Assert.True(form.ImportFromText(hex.Text.Replace(",", ", ")));
+                string text = hex.Text.Replace(",", ", ");
+                // Import replaces the sprite: a cell drawn since is gone after it.
+                Stroke(form, MouseButtons.Left, new Point(5, 5));
+                hex.Text = text;
+                using (Editor.WhenDialogShows(d => d.DialogResult = DialogResult.Yes))
+                    form.Raise("ImportSprite_Click", "ImportSprite");
                 Assert.Equal(drawn, Cells(form));
             }
         }

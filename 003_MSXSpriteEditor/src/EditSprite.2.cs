@@ -33,8 +33,6 @@ namespace MSXSpriteEditor
             if (index > _spriteSets[CurrentSpriteSet].Sprites.Count)
                 index = _spriteSets[CurrentSpriteSet].Sprites.Count - 1;
 
-            InitSprite();
-
             // Index 0 always reloads, even when it is already current, so switching sprite sets or
             // deleting sprites refreshes the fields from the new list.
             if (_currentSprite != index || index == 0)
@@ -47,19 +45,8 @@ namespace MSXSpriteEditor
 
                 if (cbSpriteGroup.Text != _spriteDef.GroupName)
                     cbSpriteGroup.Text = _spriteDef.GroupName;
-
-                colourSelection1.ColourList[0] = _spriteDef.Colour1.Name;
-                // The second colour slot is filled only for two-colour sprites.
-                if (_spriteSets[CurrentSpriteSet].Sprites[index].SingleColour)
-                {
-                    designMode1.Checked = true;
-                }
-                else
-                {
-                    designMode2.Checked = true;
-                    colourSelection1.ColourList[1] = _spriteDef.Colour2.Name;
-                }
             }
+            InitSprite();
             SpriteDesignChanged(Rectangle.Empty);
         }
 
@@ -269,6 +256,7 @@ namespace MSXSpriteEditor
                 return;
             }
 
+            _spriteDef.Init();
             ImportFromText(Hex.Text);
         }
 
@@ -687,6 +675,7 @@ namespace MSXSpriteEditor
                             return;
 
                         SpriteName.Text = _spriteDef.Name;
+                        InitSprite();
                         SpriteDesignChanged(Rectangle.Empty);
                     }
                 }
@@ -713,6 +702,7 @@ namespace MSXSpriteEditor
             if (_spriteChanges.Count == 0)
                 undoToolStripMenuItem.Enabled = false;
 
+            InitSprite();
             SpriteDesignChanged(Rectangle.Empty);
         }
         #endregion

@@ -915,7 +915,9 @@ namespace MSXSpriteEditor
         int _animationFrame;
 
         /// <summary>
-        /// Shows the current sprite's name and group in their boxes.
+        /// Shows the current sprite's name and group in their boxes, its colours in the slots and
+        /// its Design Mode. Called when the whole sprite is replaced, not after each change: the
+        /// Sprite Data text works SingleColour out again from the pixels drawn so far.
         /// </summary>
         private void InitSprite()
         {
@@ -923,11 +925,25 @@ namespace MSXSpriteEditor
                 SpriteName.Text = _spriteDef.Name;
             if (cbSpriteGroup.Text != _spriteDef.GroupName)
                 cbSpriteGroup.Text = _spriteDef.GroupName;
+
+            colourSelection1.ColourList[0] = _spriteDef.Colour1.Name;
+            // The second colour slot is filled only for two-colour sprites.
+            if (_spriteDef.SingleColour)
+            {
+                designMode1.Checked = true;
+            }
+            else
+            {
+                designMode2.Checked = true;
+                colourSelection1.ColourList[1] = _spriteDef.Colour2.Name;
+            }
+            // Setting ColourList does not repaint the slots.
+            colourSelection1.Invalidate();
         }
 
         /// <summary>
         /// Repaints the changed part of the grid (all of it for an empty rectangle), the previews
-        /// and the list, shows the sprite's name and group, and refreshes the Sprite Data text.
+        /// and the list, and refreshes the Sprite Data text.
         /// </summary>
         private void SpriteDesignChanged(Rectangle changed)
         {
@@ -938,7 +954,6 @@ namespace MSXSpriteEditor
             preview.Invalidate();
             pbMultiPreview.Invalidate();
             pbAnimation.Invalidate();
-            InitSprite();
             UpdateSpriteList();
             UpdateGroupList();
             Hex.Lines = UpdateHexDisplay(CurrentOptions);
