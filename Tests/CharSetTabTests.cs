@@ -31,16 +31,16 @@ namespace MSXSpriteEditor.Tests
         }
 
         /// <summary>
-        /// Answers the next modal form, of type T, with answer.
+        /// Answers the next modal form, of type T, with answer; disposing the timer stops the wait.
         /// </summary>
-        static void Answer<T>(Action<T> answer) where T : Form
+        static Timer Answer<T>(Action<T> answer) where T : Form
         {
-            Editor.WhenDialogShows(form => answer((T)form));
+            return Editor.WhenDialogShows(form => answer((T)form));
         }
 
-        static void AnswerMessageBox(string button)
+        static Timer AnswerMessageBox(string button)
         {
-            Editor.WhenDialogShows(box => box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick());
+            return Editor.WhenDialogShows(box => box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick());
         }
 
         [Fact]
@@ -87,27 +87,27 @@ namespace MSXSpriteEditor.Tests
             using (var form = Editor.Open())
             {
                 var tiles = form.Get<Tileset.Tile[]>("Tile");
-                Answer<SelectColour>(d =>
+                using (Answer<SelectColour>(d =>
                 {
                     d.Get<Palette>("pMSX").SelectedColour = MSXColour.ColourName.DarkRed;
                     d.Call("bSelect_Click", null, EventArgs.Empty);
-                });
-                // Left box, left half, design row 9: tile 2 row 1's foreground.
-                form.Raise("PbRowColoursLeft_MouseClick", "pbRowColoursLeft", At(form, MouseButtons.Left, 9, 9, 10));
+                }))
+                    // Left box, left half, design row 9: tile 2 row 1's foreground.
+                    form.Raise("PbRowColoursLeft_MouseClick", "pbRowColoursLeft", At(form, MouseButtons.Left, 9, 9, 10));
                 Assert.Equal(MSXColour.ColourName.DarkRed, tiles[2].ColourData[1].Foreground);
 
-                Answer<SelectColour>(d =>
+                using (Answer<SelectColour>(d =>
                 {
                     d.Get<Palette>("pMSX").SelectedColour = MSXColour.ColourName.Cyan;
                     d.Call("bSelect_Click", null, EventArgs.Empty);
-                });
-                // Right box, right half, design row 4: tile 1 row 4's background.
-                form.Raise("PbRowColoursRight_MouseClick", "pbRowColoursRight", At(form, MouseButtons.Left, 0, 4, 60));
+                }))
+                    // Right box, right half, design row 4: tile 1 row 4's background.
+                    form.Raise("PbRowColoursRight_MouseClick", "pbRowColoursRight", At(form, MouseButtons.Left, 0, 4, 60));
                 Assert.Equal(MSXColour.ColourName.Cyan, tiles[1].ColourData[4].Background);
 
                 // Cancel changes nothing.
-                Answer<SelectColour>(d => d.Call("bCancel_Click", null, EventArgs.Empty));
-                form.Raise("PbRowColoursRight_MouseClick", "pbRowColoursRight", At(form, MouseButtons.Left, 0, 4, 60));
+                using (Answer<SelectColour>(d => d.Call("bCancel_Click", null, EventArgs.Empty)))
+                    form.Raise("PbRowColoursRight_MouseClick", "pbRowColoursRight", At(form, MouseButtons.Left, 0, 4, 60));
                 Assert.Equal(MSXColour.ColourName.Cyan, tiles[1].ColourData[4].Background);
                 Assert.Equal(MSXColour.ColourName.Black, tiles[1].ColourData[4].Foreground);
             }
@@ -194,12 +194,12 @@ namespace MSXSpriteEditor.Tests
                 tiles[2].Data[4] = 0x01;
                 form.Raise("PcCopy1_Click", "pbCopy2");
 
-                Answer<PastePrompt>(p =>
+                using (Answer<PastePrompt>(p =>
                 {
                     p.Get<RadioButton>(choice == PasteOptions.Both ? "rbBoth" : choice == PasteOptions.PatternDataOnly ? "rbPatternData" : "rbColourData").Checked = true;
                     p.Call("bPaste_Click", null, EventArgs.Empty);
-                });
-                form.Raise("PbPaste1_Click", "pbPaste3");
+                }))
+                    form.Raise("PbPaste1_Click", "pbPaste3");
                 Assert.Equal(pattern, tiles[2].Data[4]);
                 Assert.Equal(foreground, tiles[2].ColourData[4].Foreground);
                 // The copied tile itself is untouched.
@@ -309,8 +309,8 @@ namespace MSXSpriteEditor.Tests
             using (var form = Editor.Open())
             {
                 form.Tilesets[0].Tiles[9].Data[0] = 1;
-                AnswerMessageBox(answer);
-                form.Raise("bClearCharSet_Click", "bClearCharSet");
+                using (AnswerMessageBox(answer))
+                    form.Raise("bClearCharSet_Click", "bClearCharSet");
                 Assert.Equal(cleared, form.Tilesets[0].Tiles[9].IsBlank);
             }
         }

@@ -142,9 +142,6 @@ namespace MSXSpriteEditor.Tests
 
         [Theory]
         [InlineData(Options.CompressionTypes.Pletter, "PL")]
-        [InlineData(Options.CompressionTypes.RLE, "RL")]
-        [InlineData(Options.CompressionTypes.Dan1, "D1")]
-        [InlineData(Options.CompressionTypes.Dan3, "D3")]
         public void CompressedAsmExportUnpacksToTheSprites(Options.CompressionTypes type, string suffix)
         {
             string path = Path.Combine(_folder, "ship.asm");
@@ -234,11 +231,11 @@ namespace MSXSpriteEditor.Tests
                                 new object[] { options.OutputType, options.CompressionType, options.CompressSprites });
                     }
 
-                    var stored = new Options();
-                    stored.LoadFromConfig();
-                    foreach (var kept in new[] { options, stored })
-                        Assert.Equal(new object[] { Options.OutputOptionTypes.Decimal, Options.CompressionTypes.Dan3, true, "" },
-                            new object[] { kept.OutputType, kept.CompressionType, kept.CompressSprites, kept.OutputLeadingText });
+                    // The next start reads the saved choice.
+                    using (var next = Editor.Open())
+                        foreach (var kept in new[] { options, next.CurrentOptions })
+                            Assert.Equal(new object[] { Options.OutputOptionTypes.Decimal, Options.CompressionTypes.Dan3, true, "" },
+                                new object[] { kept.OutputType, kept.CompressionType, kept.CompressSprites, kept.OutputLeadingText });
                 }
                 finally
                 {

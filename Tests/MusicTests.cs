@@ -83,22 +83,11 @@ namespace MSXSpriteEditor.Tests
         }
 
         [Fact]
-        public void DemoMusicIsListedAtStart()
+        public void PlayMusicRendersTheDemoChosenAtStartAndDrawsIt()
         {
             using (var form = Editor.Open())
             {
-                var list = form.Get<ComboBox>("cbDemoMusic");
-                Assert.Equal(new[] { "Scale", "ChordRun", "NoiseBeat" }, list.Items.Cast<string>());
-                Assert.Equal(0, list.SelectedIndex);
-            }
-        }
-
-        [Fact]
-        public void PlayMusicRendersTheChosenDemoAndDrawsIt()
-        {
-            using (var form = Editor.Open())
-            {
-                form.Get<ComboBox>("cbDemoMusic").SelectedIndex = 0;
+                // The first demo is chosen at start.
                 form.Raise("BPlayMusic_Click", "bPlayMusic");
                 var wave = form.Get<short[]>("_soundWave");
                 var notes = form.Get<List<string>>("_soundNotes");

@@ -60,30 +60,15 @@ namespace MSXSpriteEditor.Tests
         }
 
         [Fact]
-        public void SettingsOfOneRunAreReadByTheNext()
+        public void WindowSizeOfOneRunIsReadByTheNext()
         {
             using (var form = Editor.Open())
             {
                 form.Size = new Size(900, 650);
-                form.CurrentOptions.OutputType = Options.OutputOptionTypes.Decimal;
-                form.CurrentOptions.SaveToConfig();
                 form.Close();
             }
-            try
-            {
-                using (var form = Editor.Open())
-                {
-                    Assert.Equal(new Size(900, 650), form.Size);
-                    Assert.Equal(Options.OutputOptionTypes.Decimal, form.CurrentOptions.OutputType);
-                }
-            }
-            finally
-            {
-                var options = new Options();
-                options.LoadFromConfig();
-                options.OutputType = Options.OutputOptionTypes.Hex;
-                options.SaveToConfig();
-            }
+            using (var form = Editor.Open())
+                Assert.Equal(new Size(900, 650), form.Size);
         }
     }
 }
