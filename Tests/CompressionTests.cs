@@ -29,6 +29,24 @@ namespace MSXSpriteEditor.Tests
                 Assert.True(count < data.Length / 4, type + " packed " + data.Length + " bytes into " + count);
         }
 
+        [Fact]
+        public void Dan1PacksAndUnpacksPast64KAgainOnTheSameInstance()
+        {
+            // Runs of 300 bytes, each one up from the last, so the bytes past 64K differ from those
+            // at the start; they pack to far fewer bytes than they unpack to.
+            byte[] data = Enumerable.Range(0, 70000).Select(i => (byte)(i / 300)).ToArray();
+            var dan1 = new Dan1();
+            int count = dan1.Compress(data);
+            byte[] packed = dan1.Dest.Take(count).ToArray();
+            Assert.Equal(count, dan1.Compress(data));
+            Assert.Equal(packed, dan1.Dest.Take(count));
+            for (int pass = 0; pass < 2; pass++)
+            {
+                count = dan1.UnCompress(packed);
+                Assert.Equal(data, dan1.Dest.Take(count));
+            }
+        }
+
         /// <summary>
         /// Runs longer than every format's longest run or match; blocks repeated next to each
         /// other and again 700 and 2,500 bytes later; and 255 bytes that all differ, which Dan1

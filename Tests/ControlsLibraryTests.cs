@@ -94,6 +94,16 @@ namespace MSXSpriteEditor.Tests
                 selection.DecreaseColourCount();
                 Assert.Equal(Black, selection.SelectedColour);
             }
+
+            // Tall: the slots stack, each swatch one cell (20 pixels) in from the left
+            using (var selection = new ColourSelection { Size = new Size(60, 200) })
+            {
+                selection.SetColour(1, White);
+                ColourSelection.ColourClickedEventArgs args = null;
+                selection.ColourClicked += (s, e) => args = e;
+                Press(selection, 25, 45);
+                Assert.Equal(1, args.Index);
+            }
         }
 
         [Fact]

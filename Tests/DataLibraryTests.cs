@@ -75,6 +75,11 @@ namespace MSXSpriteEditor.Tests
             sprite.grid[8, 15] = Colour(Transparent);
             Assert.Equal(layer1, sprite.Data);
             Assert.True(sprite.SingleColour);
+
+            // An 8x8 sprite has no right half
+            var small = new SpriteDefinition(8);
+            small.grid[0, 7] = Colour(White);
+            Assert.Equal("0000000000000080", small.GetLayerBytes(0));
         }
 
         [Fact]
@@ -261,6 +266,15 @@ namespace MSXSpriteEditor.Tests
             Assert.Equal(new[] { "183C7EFF00FF55AA", "F1E2D3C4B5A69788", "brick", "0100000000000000" },
                 new[] { loaded.Tiles[0].GetPatternBytes(), loaded.Tiles[0].GetColourBytes(), loaded.Tiles[0].Name, loaded.Tiles[255].GetPatternBytes() });
 
+            // The reader takes all 256 tiles
+            var read = new Tileset();
+            using (var reader = XmlReader.Create(new StringReader(Written(set.SaveToFile))))
+            {
+                reader.ReadToFollowing("Tileset");
+                Assert.True(read.LoadFromFile(reader));
+            }
+            Assert.Equal("0100000000000000", read.Tiles[255].GetPatternBytes());
+
             loaded.LoadFromFile(XElement.Parse("<Tileset name=\"short\"><Tile pattern=\"FF\" colour=\"F1\" /></Tileset>"));
             Assert.Equal(new[] { "FF00000000000000", null, "0100000000000000" },
                 new[] { loaded.Tiles[0].GetPatternBytes(), loaded.Tiles[0].Name, loaded.Tiles[255].GetPatternBytes() });
@@ -272,6 +286,11 @@ namespace MSXSpriteEditor.Tests
             var layout = new ScreenLayout();
             Assert.True(layout.ImportFromText("db %101, 10h, &11, 7 ; comment\n.org 0\n db 8"));
             Assert.Equal(new short[] { 5, 16, 17, 7, 8, -1 }, Enumerable.Range(0, 6).Select(x => layout.Data[x, 0]));
+
+            // Without a directive the first value is kept
+            layout = new ScreenLayout();
+            Assert.True(layout.ImportFromText("1, 2, 3"));
+            Assert.Equal(new short[] { 1, 2, 3, -1 }, Enumerable.Range(0, 4).Select(x => layout.Data[x, 0]));
 
             // Packed pairs per row; an odd last digit is dropped
             layout = new ScreenLayout();

@@ -80,6 +80,11 @@ namespace MSXSpriteEditor.Tests
             Assert.Equal(new[] { "tune", "bass" }, again.label.Take(2));
             Assert.Equal(tables.table[0], again.table[0]);
             Assert.Equal(new[] { 0x80, 0x02 }, again.table[1]);
+
+            // Four tables are held; reading stops at a fifth
+            again.fromString("a:\n.db 0x01\nb:\nc:\nd:\n.db 0x04\ne:\n.db 0x05");
+            Assert.Equal(4, again.nbrtables);
+            Assert.Equal(new[] { 0x04 }, again.table[3]);
         }
 
         [Fact]

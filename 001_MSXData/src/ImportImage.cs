@@ -470,8 +470,10 @@ namespace MSXData
 					// Each fill is 8 wide, but the next pixel overwrites all except its first
 					// column, and the bitmap clips the overflow at the right edge.
 					g.FillRectangle(brush, i, j, 8, 1);
+					brush.Dispose();
 				}
 			}
+			g.Dispose();
 			return b;
 		}
 	}

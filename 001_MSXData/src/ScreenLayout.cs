@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Security;
 using System.Xml;
 using System.Xml.Linq;
 
@@ -38,7 +39,7 @@ namespace MSXData
 
     public void SaveToFile(StreamWriter sw)
     {
-      sw.WriteLine("<ScreenLayout name=\"{0}\" tileset0=\"{1}\" tileset1=\"{2}\" tileset2=\"{3}\" >", Name, Tileset[0], Tileset[1], Tileset[2]);
+      sw.WriteLine("<ScreenLayout name=\"{0}\" tileset0=\"{1}\" tileset1=\"{2}\" tileset2=\"{3}\" >", SecurityElement.Escape(Name), Tileset[0], Tileset[1], Tileset[2]);
       for (int y = 0; y < 24; y++)
       {
         sw.Write(string.Format("<ScreenLayoutLine y=\"{0}\" data=\"{1}", y, Data[0, y]));
@@ -118,19 +119,18 @@ namespace MSXData
       try
       {
         int x = 0, y = 0;
-        // Any space, "db" or comma anywhere in the text selects assembler parsing; otherwise each
-        // row is read as packed two-digit hex pairs.
-        if (importText.Contains(" ") || importText.Contains("db") || importText.Contains(","))
+        // Any space, "db" before a tab or comma anywhere in the text selects assembler parsing;
+        // otherwise each row is read as packed two-digit hex pairs, which may hold "db".
+        if (importText.Contains(" ") || importText.Contains("db\t") || importText.Contains(","))
         {//could be assembler syntax, with defintion (e.g. db) and commas between numbers
           foreach (var row in rows)
           {
             if (y >= 24) break;
             if (!row.Contains(";") && row.Trim().Length > 0 && !row.Trim().StartsWith("."))
             {
-              // Everything up to the first space is treated as the directive (e.g. db); a row with
-              // no space keeps its whole text, since IndexOf returns -1 and Substring(0) is the
-              // full row.
-              var nums = row.Trim().Substring(row.Trim().IndexOf(' ') + 1).Split(',');
+              // Everything up to the first space is treated as the directive (e.g. db) when that
+              // space comes before the first comma; otherwise the row keeps its whole text.
+              var nums = row.Trim().Substring(row.Trim().Split(',')[0].Contains(" ") ? row.Trim().IndexOf(' ') + 1 : 0).Split(',');
               foreach (string num in nums)
               {
                 int num2 = 0;

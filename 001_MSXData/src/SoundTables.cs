@@ -131,20 +131,22 @@ namespace MSXData
                         case ';':
                             if (comment)
                                 continue;
-                            if (hexNumFound && num != -1) table[nbrtables - 1].Add(num);
+                            if (hexNumFound && num != -1 && !lines[count].Substring(0, inner).TrimEnd().EndsWith(",")) table[nbrtables - 1].Add(num);
                             num = -1;
                             label = "";
                             // Everything after ';' is skipped, but a value completed before it is
-                            // stored first.
+                            // stored first; a comma just before it starts no value.
                             comment = true;
                             continue;
                         case ':':
                             if (comment) continue;
+                            // Only four tables are held, so reading stops at a fifth label.
+                            if (nbrtables == table.Length) return;
                             // The slot is cleared on reuse, so parsing again replaces the old
                             // contents instead of adding to them.
                             table[nbrtables].Clear();
                             // Spaces are removed from the label, e.g. "snd one" becomes "sndone".
-                            this.label[nbrtables] = label.Replace(" ", "");
+                            this.label[nbrtables] = (label ?? "").Replace(" ", "");
                             this.nbrtables++;
                             label = "";
                             num = -1;
@@ -299,8 +301,8 @@ namespace MSXData
                     if (!comment) label += character.ToString();
                 }
                 // A value still pending at the end of the line is stored, because a line's last
-                // value has no comma after it.
-                if (!comment && hexNumFound && num != -1) table[nbrtables - 1].Add(num);
+                // value has no comma after it; a trailing comma starts no value.
+                if (!comment && hexNumFound && num != -1 && !lines[count].TrimEnd().EndsWith(",")) table[nbrtables - 1].Add(num);
             }
         }
     }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Text;
 using System.IO;
+using System.Security;
 using System.Text;
 using System.Xml.Linq;
 
@@ -137,7 +138,7 @@ namespace MSXData
         /// <summary>
         /// Recalculates the colours before encoding, so the layer follows the current pixels.
         /// Output is the left 8 columns for all rows, then the right columns for all rows, two hex
-        /// digits per row. For 16x16 that is 32 bytes.
+        /// digits per row. For 16x16 that is 32 bytes; an 8x8 sprite has no right half.
         /// </summary>
         public string GetLayerBytes(short layer)
         {
@@ -166,7 +167,8 @@ namespace MSXData
                             s += (grid[col, row] == Colour2) ? "1" : "0";
                         }
                     }
-                    sb2.AppendFormat("{0:X2}", Convert.ToInt32(s, 2));
+                    if (SpriteSize > 8)
+                        sb2.AppendFormat("{0:X2}", Convert.ToInt32(s, 2));
                 }
                 return (sb.ToString() + sb2.ToString());
             }
@@ -236,17 +238,21 @@ namespace MSXData
                         (int)(y * size),
                         (int)size,
                         (int)size);
+                    if (brush != transparent)
+                        brush.Dispose();
                 }
             }
+            transparent.Dispose();
+            g.Dispose();
             return b;
         }
 
         public void SaveToFile(StreamWriter sw)
         {
             // Colours are stored as the numeric value of the colour name. LoadFromFile converts
-            // that number back through the palette.
+            // that number back through the palette. The names are escaped for XML.
             sw.Write("<Sprite name=\"{0}\" groupname=\"{1}\" layer1=\"{2}\" colour1=\"{3}\"",
-                Name, GroupName, GetLayerBytes(0), Convert.ToInt16(Colour1.Name));
+                SecurityElement.Escape(Name), SecurityElement.Escape(GroupName), GetLayerBytes(0), Convert.ToInt16(Colour1.Name));
             if (!SingleColour) {
                 sw.Write(" layer2=\"{0}\" colour2=\"{1}\"",
                     GetLayerBytes(1), Convert.ToInt16(Colour2.Name));
@@ -258,7 +264,7 @@ namespace MSXData
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("<Sprite name=\"{0}\" groupname=\"{1}\" layer1=\"{2}\" colour1=\"{3}\"",
-                Name, GroupName, GetLayerBytes(0), Convert.ToInt16(Colour1.Name));
+                SecurityElement.Escape(Name), SecurityElement.Escape(GroupName), GetLayerBytes(0), Convert.ToInt16(Colour1.Name));
             if (!SingleColour) {
                 sb.AppendFormat(" layer2=\"{0}\" colour2=\"{1}\"",
                     GetLayerBytes(1), Convert.ToInt16(Colour2.Name));

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Security;
 using System.Text;
 using System.Xml.Linq;
 
@@ -25,7 +26,7 @@ namespace MSXData
 
         public void SaveToFile(StreamWriter sw)
         {
-            sw.WriteLine("<SpriteSet name=\"" + Name + "\" >");
+            sw.WriteLine("<SpriteSet name=\"" + SecurityElement.Escape(Name) + "\" >");
             foreach (var spr in Sprites) {
                 spr.SaveToFile(sw);
             }
@@ -35,7 +36,7 @@ namespace MSXData
         public override string ToString()
         {
             StringBuilder sb = new StringBuilder();
-            sb.AppendFormat("<SpriteSet name=\"" + Name + "\" >");
+            sb.AppendFormat("<SpriteSet name=\"{0}\" >", SecurityElement.Escape(Name));
             foreach (var spr in Sprites) {
                 sb.Append(spr.ToString());
             }

@@ -2,6 +2,7 @@ using MSXControls;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Security;
 using System.Text;
 using Color = System.Drawing.Color;
 
@@ -62,7 +63,7 @@ namespace MSXData
 
         public void SaveToFile(System.IO.StreamWriter sw)
         {
-            sw.WriteLine("<Tileset name=\"{0}\">", Name);
+            sw.WriteLine("<Tileset name=\"{0}\">", SecurityElement.Escape(Name));
             foreach (var tile in Tiles) {
                 tile.SaveToFile(sw);
             }
@@ -87,8 +88,8 @@ namespace MSXData
             try {
                 Name = sr.GetAttribute("name");
                 int i = 0;
-                // At most 255 tiles are read, so slot 255 keeps its previous content.
-                while (i < 255 && sr.ReadToFollowing("Tile")) {
+                // At most 256 tiles are read.
+                while (i < 256 && sr.ReadToFollowing("Tile")) {
                     Tiles[i++].LoadFromFile(sr);
                 }
                 return true;
@@ -498,15 +499,17 @@ namespace MSXData
                             (int)(x * size),
                             (int)size,
                             (int)size);
+                        brush.Dispose();
                     }
                 }
+                g.Dispose();
                 return b;
             }
 
             public void SaveToFile(System.IO.StreamWriter sw)
             {
                 sw.WriteLine("<Tile pattern=\"{0}\" colour=\"{1}\" name=\"{2}\" />",
-                    GetPatternBytes(), GetColourBytes(), Name);
+                    GetPatternBytes(), GetColourBytes(), SecurityElement.Escape(Name));
             }
 
             public bool LoadFromFile(System.Xml.Linq.XElement element)
@@ -527,6 +530,7 @@ namespace MSXData
                     // reports false.
                     string p = sr.GetAttribute("pattern");
                     string c = sr.GetAttribute("colour");
+                    Name = sr.GetAttribute("name");
 
                     SetPatternBytes(p);
                     SetColourBytes(c);

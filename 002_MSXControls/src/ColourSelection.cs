@@ -198,19 +198,26 @@ namespace MSXControls
                     var pen = new Pen(brush);
                     e.Graphics.FillRectangle(brush, left, top, size * 2, size);
                     e.Graphics.DrawRectangle(pen, left, top, size * 2, size);
+                    pen.Dispose();
+                    brush.Dispose();
                     // The dash-dot outline marks the current slot.
                     if (index == LastClicked)
                     {
                         var p = new Pen(Color.BlanchedAlmond, 1) { DashStyle = DashStyle.DashDot };
                         e.Graphics.DrawRectangle(p, left, top, size * 2, size);
+                        p.Dispose();
                     }
 
                     if (Width > Height)
                         left += size * 3;
                     else
+                    {
+                        left = 0;
                         top += (size * 2);
+                    }
                     index++;
                 }
+                b.Dispose();
             }
         }
 
@@ -247,7 +254,10 @@ namespace MSXControls
                 if (Width > Height)
                     left += (size * 3);
                 else
+                {
+                    left = 0;
                     top += (size * 2);
+                }
                 index++;
             }
         }
@@ -268,40 +278,45 @@ namespace MSXControls
 
                 if (rectangle.Contains(e.Location))
                 {
-                    var selectColour = new SelectColour(((MSXColour)MSXColour.MSX1Palette[i]).Name);
-                    // ColourChanged is raised only when the dialog returns OK; cancelling leaves
-                    // the slot unchanged.
-                    if (selectColour.ShowDialog() == DialogResult.OK)
+                    using (var selectColour = new SelectColour(((MSXColour)MSXColour.MSX1Palette[i]).Name))
                     {
-                        var args = new ColourClickedEventArgs {
-                            Index = index
-                        };
-                        LastClicked = index;
-                        args.OldColourName = ColourList[index];
-                        if (ColourList.Count > 1)
+                        // ColourChanged is raised only when the dialog returns OK; cancelling leaves
+                        // the slot unchanged.
+                        if (selectColour.ShowDialog() == DialogResult.OK)
                         {
-                            // When the first two slots held the same colour, OldColourName reports
-                            // the new colour instead of the shared old one.
-                            if (index == 0 && args.OldColourName == ColourList[index + 1] ||
-                                index == 1 && args.OldColourName == ColourList[index - 1])
+                            var args = new ColourClickedEventArgs {
+                                Index = index
+                            };
+                            LastClicked = index;
+                            args.OldColourName = ColourList[index];
+                            if (ColourList.Count > 1)
                             {
-                                args.OldColourName = selectColour.SelectedColour;
+                                // When the first two slots held the same colour, OldColourName reports
+                                // the new colour instead of the shared old one.
+                                if (index == 0 && args.OldColourName == ColourList[index + 1] ||
+                                    index == 1 && args.OldColourName == ColourList[index - 1])
+                                {
+                                    args.OldColourName = selectColour.SelectedColour;
+                                }
                             }
-                        }
                                 
-                        args.CurrentColourName = selectColour.SelectedColour;
-                        ColourList[index] = selectColour.SelectedColour;
-                        Invalidate();
-                        _colourChanged?.Invoke(this, args);
+                            args.CurrentColourName = selectColour.SelectedColour;
+                            ColourList[index] = selectColour.SelectedColour;
+                            Invalidate();
+                            _colourChanged?.Invoke(this, args);
+                        }
+                        // Saved for accepted and cancelled dialogs alike.
+                        ColourSelectionWindowLocation = selectColour.WindowLocation;
                     }
-                    // Saved for accepted and cancelled dialogs alike.
-                    ColourSelectionWindowLocation = selectColour.WindowLocation;
                     return;
                 }
                 if (Width > Height)
                     left += (size * 3);
                 else
+                {
+                    left = 0;
                     top += (size * 2);
+                }
                 index++;
             }
         }

@@ -87,6 +87,8 @@ namespace MSXControls
 				var pen = new Pen(Color.Black);
 				e.Graphics.FillRectangle( brush, left, top, size, size );
 				e.Graphics.DrawRectangle( pen, left, top, size, size );
+				brush.Dispose();
+				pen.Dispose();
 				if (Width > Height)
 				{
 					left += top == 0 ? 0 : size;
@@ -107,6 +109,8 @@ namespace MSXControls
 			var currentPen = new Pen(currentBrush);
 			e.Graphics.FillRectangle(currentBrush, 0, top, size * 2, size );
 			e.Graphics.DrawRectangle(currentPen, 0, top, size * 2, size );
+			currentPen.Dispose();
+			currentBrush.Dispose();
 		}
 
 		private void Palette_SizeChanged(object sender, EventArgs e)

@@ -65,8 +65,9 @@ namespace MSXData.Compression
             set
             {
                 inputBuffer = value;
-                // Packed data can outgrow its input, and unpacking fills up to the 64K window.
+                // Packed data can outgrow its input; WriteByte grows the buffer when it fills.
                 _dest = new byte[Math.Max(MAX_ELIAS_GAMMA, value.Length * 2)];
+                Reset();
                 for (int n=0; n<optimals.Length; ++n)
                 {
                     optimals[n] = new Optimal();
@@ -81,7 +82,7 @@ namespace MSXData.Compression
         public byte [] _dest { get; private set; }
 
 		/// <summary>
-		/// Also the size of the decompressor's ring window: copy sources wrap at 65536.
+		/// Also the smallest size of the output buffer.
 		/// </summary>
 		static int MAX_ELIAS_GAMMA = 65536;
         static int MAX_LEN = 65535;
@@ -113,6 +114,7 @@ namespace MSXData.Compression
 			index_src  = 0;
 			index_dest = 0;
 			bit_mask   = 0;
+			reg_A      = 128;
         }
 
 		int MaskByte(int value)
@@ -241,7 +243,7 @@ namespace MSXData.Compression
 					// A literal block of 27..282 bytes costs 1 flag bit, 16 zero bits, a 1 bit and
 					// a length byte, 26 bits plus 8 per byte; its length is stored minus 27 in one
 					// byte.
-					int k = 283;
+					int k = 282;
 
 					if (k > i) k = i;
 
@@ -375,6 +377,12 @@ namespace MSXData.Compression
 		 */
 		void WriteByte(byte value)
 		{
+			if (index_dest == _dest.Length)
+			{
+				var dest = _dest;
+				Array.Resize(ref dest, dest.Length * 2);
+				_dest = dest;
+			}
 			_dest[index_dest++] = value;
 		}
 
@@ -769,9 +777,8 @@ namespace MSXData.Compression
                 if (maxlen != 0)
                 {
                     offset = read_offset(maxlen);
-                    // Offset 1 copies the last written byte; the index wraps at 65536 for the ring
-                    // window.
-                    index = (index_dest + (MAX_ELIAS_GAMMA - offset) - 1) % MAX_ELIAS_GAMMA;
+                    // Offset 1 copies the last written byte.
+                    index = index_dest - offset - 1;
 
                     // Bytes are copied one at a time, so a source overlapping the destination
                     // repeats the pattern.
@@ -779,8 +786,6 @@ namespace MSXData.Compression
                     {
                         c = _dest[index++];
                         WriteByte(c);
-                        if (index == MAX_ELIAS_GAMMA)
-                            index = 0;
                     }
                 }
                 else

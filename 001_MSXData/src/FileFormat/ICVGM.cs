@@ -27,7 +27,7 @@ namespace MSXData.FileFormat
         private ScreenLayout currentScreenLayout;
         private Tileset currentTileset;
         private int x = 0, y = 0;
-        private int tile = 0;
+        private int tile = 0, row = 0;
         private int firstTileset = 0;
         private int tileset = 0;
         private int index = 0;
@@ -48,7 +48,8 @@ namespace MSXData.FileFormat
                     }
                     break;
                 case FileSection.PATTERN:
-                    if (currentTileset != null)
+                    // A tileset started after the last full 256 tiles holds no data and is dropped.
+                    if (currentTileset != null && (tile > 0 || row > 0))
                     {
                         Tilesets.Add(currentTileset);
                         currentTileset = null;
@@ -76,7 +77,7 @@ namespace MSXData.FileFormat
             currentScreenLayout = null;
             x = y = 0;
             currentTileset = null;
-            tile = 0;
+            tile = row = 0;
             firstTileset = 0;
             tileset = 0;
 
@@ -88,10 +89,13 @@ namespace MSXData.FileFormat
                 {
                     var line = s.TrimStart();
 
+                    // Blank lines and comments leave the current section open.
+                    if (line.Length == 0 || line.StartsWith(";"))
+                        continue;
+
                     if (!line.StartsWith("DB", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        // Any non-DB line closes the current section, so blank lines or comments
-                        // split one section into several layouts, tilesets or sprites.
+                        // Any other non-DB line closes the current section.
                         finishCurrentSection(section);
 
                         if (line.StartsWith("NAME", StringComparison.InvariantCultureIgnoreCase))
@@ -110,7 +114,7 @@ namespace MSXData.FileFormat
                             {
                                 Name = $"Tileset_DAT_{Tilesets.Count:00}"
                             };
-                            tile = 0;
+                            tile = row = 0;
                             // Recorded before this tileset is added, so it is the index of the
                             // first tileset this section produces.
                             firstTileset = Tilesets.Count;
@@ -123,10 +127,10 @@ namespace MSXData.FileFormat
                         else if (line.StartsWith("MCOLOR", StringComparison.InvariantCultureIgnoreCase))
                         {
                             section = FileSection.MCOLOR;
-                            tile = 0;
+                            tile = row = 0;
                             // MCOLOR rows go back to the first tileset of the last PATTERN section
-                            // and move forward as each 256 tiles fill, so a PATTERN section must
-                            // come before it or this index throws.
+                            // and move forward as each 256 tiles fill while another is loaded, so a
+                            // PATTERN section must come before it or this index throws.
                             currentTileset = Tilesets[firstTileset];
                             tileset = firstTileset;
                         }
@@ -217,7 +221,6 @@ namespace MSXData.FileFormat
                             case FileSection.MCOLOR:
                                 {
                                     Tileset.Tile t = currentTileset.Tiles[tile];
-                                    int row = 0;
 
                                     foreach (short d in data)
                                     {
@@ -227,7 +230,7 @@ namespace MSXData.FileFormat
                                             ++tile;
                                             row = 0;
 
-                                            if (tile == 256)
+                                            if (tile == 256 && tileset + 1 < Tilesets.Count)
                                             {
                                                 currentTileset = Tilesets[++tileset];
                                                 tile = 0;
@@ -236,9 +239,9 @@ namespace MSXData.FileFormat
                                     }
 
                                     // Rechecked after the loop as well, since the line's last row
-                                    // may end a tileset; advancing then throws if no further
-                                    // tileset was loaded.
-                                    if (tile == 256)
+                                    // may end a tileset; with no further tileset loaded, more rows
+                                    // throw.
+                                    if (tile == 256 && tileset + 1 < Tilesets.Count)
                                     {
                                         currentTileset = Tilesets[++tileset];
                                         tile = 0;
@@ -275,7 +278,6 @@ namespace MSXData.FileFormat
                             case FileSection.PATTERN:
                                 {
                                     Tileset.Tile t = currentTileset.Tiles[tile];
-                                    int row = 0;
 
                                     foreach (short d in data)
                                     {
