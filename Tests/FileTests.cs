@@ -59,10 +59,13 @@ namespace MSXSpriteEditor.Tests
             string path = Path.Combine(_folder, "project.spr");
             using (var form = Editor.Open())
             {
+                // Names with the characters XML escapes
                 var ship = DrawShip(SpriteSets(form)[0].Sprites[0]);
-                ship.GroupName = "player";
+                ship.GroupName = "player & \"co\"";
+                form.Call("UpdateGroupList");
+                form.Get<ComboBox>("cbAnimationGroup").SelectedItem = ship.GroupName;
                 // A two-colour sprite, away from the first set, which the loader shows at once
-                var second = new SpriteSet { Name = "enemies" };
+                var second = new SpriteSet { Name = "enemies <2>" };
                 second.Sprites[0].Name = "bat";
                 second.Sprites[0].grid[7, 7] = Colour(MSXColour.ColourName.DarkBlue);
                 second.Sprites[0].grid[3, 9] = Colour(MSXColour.ColourName.White);
@@ -71,9 +74,9 @@ namespace MSXSpriteEditor.Tests
                 tiles.Name = "walls";
                 tiles.Tiles[1].SetPatternBytes("183C7EFF00FF55AA");
                 tiles.Tiles[1].SetColourBytes("F1E2D3C4B5A69788");
-                tiles.Tiles[1].Name = "brick";
-                form.Tilesets.Add(new Tileset { Name = "floors" });
-                var layout = new ScreenLayout { Name = "level 1" };
+                tiles.Tiles[1].Name = "brick's";
+                form.Tilesets.Add(new Tileset { Name = "floors & walls" });
+                var layout = new ScreenLayout { Name = "level <1>" };
                 layout.Tileset[2] = 1;
                 layout.Data[31, 23] = 1;
                 form.ScreenLayouts.Add(layout);
@@ -85,29 +88,31 @@ namespace MSXSpriteEditor.Tests
                 form.LoadFile(path);
 
                 var sets = SpriteSets(form);
-                Assert.Equal(new[] { "default", "enemies" }, sets.Select(s => s.Name));
+                Assert.Equal(new[] { "default", "enemies <2>" }, sets.Select(s => s.Name));
                 var ship = sets[0].Sprites.Single();
-                Assert.Equal(new[] { "ship", "player" }, new[] { ship.Name, ship.GroupName });
+                Assert.Equal(new[] { "ship", "player & \"co\"" }, new[] { ship.Name, ship.GroupName });
                 Assert.Equal(MSXColour.ColourName.LightRed, ship.Colour1.Name);
                 Assert.Equal("FF" + new string('0', 30) + "0080" + new string('0', 26) + "01", ship.GetLayerBytes(0));
                 var bat = sets[1].Sprites.Single();
                 Assert.False(bat.SingleColour);
                 Assert.Equal(new[] { MSXColour.ColourName.DarkBlue, MSXColour.ColourName.White, MSXColour.ColourName.DarkBlue, MSXColour.ColourName.White },
                     new[] { bat.Colour1.Name, bat.Colour2.Name, bat.grid[7, 7].Name, bat.grid[3, 9].Name });
-                Assert.Equal(new[] { "walls", "floors" }, form.Tilesets.Select(t => t.Name));
+                Assert.Equal(new[] { "walls", "floors & walls" }, form.Tilesets.Select(t => t.Name));
                 var tiles = form.Tilesets[0];
                 Assert.Equal("183C7EFF00FF55AA", tiles.Tiles[1].GetPatternBytes());
                 Assert.Equal("F1E2D3C4B5A69788", tiles.Tiles[1].GetColourBytes());
                 var layout = form.ScreenLayouts.Single();
                 Assert.Equal(new[] { 0, 0, 1 }, layout.Tileset);
-                Assert.Equal(new[] { "level 1", "1", "-1" }, new[] { layout.Name, layout.Data[31, 23].ToString(), layout.Data[0, 0].ToString() });
+                Assert.Equal(new[] { "level <1>", "1", "-1" }, new[] { layout.Name, layout.Data[31, 23].ToString(), layout.Data[0, 0].ToString() });
 
-                // Save writes the loaded project back to its own name, unchanged
+                // Save writes the loaded project back to its own name, unchanged, once the animation
+                // group, which loading leaves unchosen, is chosen again
+                form.Get<ComboBox>("cbAnimationGroup").SelectedItem = ship.GroupName;
                 string first = File.ReadAllText(path);
                 File.Delete(path);
                 form.Raise("SaveToolStripMenuItem_Click", "saveToolStripMenuItem");
                 Assert.Equal(first, File.ReadAllText(path));
-                Assert.Equal("brick", tiles.Tiles[1].Name);
+                Assert.Equal("brick's", tiles.Tiles[1].Name);
             }
         }
 

@@ -192,6 +192,11 @@ namespace MSXSpriteEditor.Tests
                 editor.Call("pbScreen_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, cellDim, 0, 0));
                 Assert.Equal(new short[] { 1, 2 }, new[] { editor.Layout.Data[0, 0], editor.Layout.Data[1, 0] });
                 Assert.True(form.Tilesets[0].Tiles[2][0, 0]);
+
+                // After the release a right click on the same pixel clears it
+                editor.Call("pbScreen_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, cellDim, 0, 0));
+                editor.Call("pbScreen_MouseDown", null, new MouseEventArgs(MouseButtons.Right, 1, cellDim, 0, 0));
+                Assert.False(form.Tilesets[0].Tiles[2][0, 0]);
             }
         }
 
@@ -248,7 +253,7 @@ namespace MSXSpriteEditor.Tests
 
         /// <summary>
         /// A name table, two PATTERN sections of one tile each, a COLOR table for the second, and
-        /// one sprite.
+        /// one sprite, split by a blank line and a comment.
         /// </summary>
         static string WriteDatFile()
         {
@@ -264,6 +269,8 @@ namespace MSXSpriteEditor.Tests
                 "DB #F4,#61",
                 "SPATT:",
                 "DB #80,#00,#00,#00,#00,#00,#00,#00,#00,#00,#00,#00,#00,#00,#00,#00",
+                "",
+                "; right half",
                 "DB #00,#00,#00,#00,#00,#00,#00,#00,#00,#00,#00,#00,#00,#00,#00,#01",
             });
             return file;

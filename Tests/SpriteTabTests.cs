@@ -376,7 +376,8 @@ namespace MSXSpriteEditor.Tests
                 }, hex.Lines);
 
                 var drawn = Cells(form);
-                string text = hex.Text.Replace(",", ", ");
+                // A line without its directive keeps its first value
+                string text = hex.Text.Replace(",", ", ").Replace("db 080h", "080h");
                 // Import replaces the sprite: a cell drawn since is gone after it.
                 Stroke(form, MouseButtons.Left, new Point(5, 5));
                 hex.Text = text;
@@ -444,6 +445,12 @@ namespace MSXSpriteEditor.Tests
                     Application.DoEvents();
                     var example = dialog.Get<TextBox>("ExampleOutput");
                     Assert.Equal("   db 080h,000h,000h,000h,000h,000h,000h,000h", example.Lines[1]);
+
+                    // CV Basic takes its own hex marker, and binary keeps its marker
+                    dialog.Get<RadioButton>("language3").Checked = true;
+                    Assert.StartsWith("   DATA BYTE $80,$00,", example.Lines[1]);
+                    dialog.Get<RadioButton>("outputMode4").Checked = true;
+                    Assert.Equal("%", dialog.Get<TextBox>("LeadingCharacters").Text);
 
                     dialog.Get<RadioButton>("language2").Checked = true;
                     Assert.Equal("const byte default_SPRITE_1[] = {", example.Lines[1]);

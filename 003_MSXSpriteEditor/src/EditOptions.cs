@@ -52,7 +52,7 @@ namespace MSXSpriteEditor {
             }
 
             // Each branch runs only when the type actually changes, so re-raising the event does
-            // not overwrite text the user has edited.
+            // not overwrite text the user has edited. The defaults follow the language now chosen.
             if (outputMode1.Checked) {
                 options.OutputType = Options.OutputOptionTypes.HexBlock;
                 CommandText.Enabled = false;
@@ -63,18 +63,19 @@ namespace MSXSpriteEditor {
                 options.OutputType = Options.OutputOptionTypes.Hex;
                 // Writing these Text properties raises CommandText_TextChanged, which copies them
                 // into options and redraws the preview.
-                CommandText.Text = options.OutputLanguage == Options.OutputLanguages.CVBasic ? "DATA BYTE" : "db";
-                LeadingCharacters.Text = options.OutputLanguage == Options.OutputLanguages.CVBasic ? "$" : "0";
-                TrailingCharacters.Text = options.OutputLanguage == Options.OutputLanguages.CVBasic ? "" : "h";
+                CommandText.Text = language3.Checked ? "DATA BYTE" : "db";
+                LeadingCharacters.Text = language3.Checked ? "$" : "0";
+                TrailingCharacters.Text = language3.Checked ? "" : "h";
             } else if (outputMode3.Checked && options.OutputType != Options.OutputOptionTypes.Decimal) {
                 options.OutputType = Options.OutputOptionTypes.Decimal;
-                CommandText.Text = options.OutputLanguage == Options.OutputLanguages.CVBasic ? "DATA BYTE" : "db ";
+                CommandText.Text = language3.Checked ? "DATA BYTE" : "db ";
                 LeadingCharacters.Text = "";
                 TrailingCharacters.Text = "";
             } else if (outputMode4.Checked && options.OutputType != Options.OutputOptionTypes.AssemblerBinary) {
                 options.OutputType = Options.OutputOptionTypes.AssemblerBinary;
-                CommandText.Text = options.OutputLanguage == Options.OutputLanguages.CVBasic ? "DATA BYTE" : "db ";
-                LeadingCharacters.Text = options.OutputLanguage == Options.OutputLanguages.CVBasic ? "DATA BYTE" : "%";
+                CommandText.Text = language3.Checked ? "DATA BYTE" : "db ";
+                // The binary marker, for CV Basic too, as Options.OutputDefaults gives it.
+                LeadingCharacters.Text = "%";
                 TrailingCharacters.Text = "";
             }
             // Runs after the mode block so C and CV Basic settings override the mode defaults. C
@@ -177,6 +178,14 @@ namespace MSXSpriteEditor {
         }
 
         private void SaveButton_Click(object sender, EventArgs e) {
+            // An unparsable value keeps the dialog open with the field selected, before anything
+            // is stored. SaveToConfig is not called and the dialog stays open.
+            if (!Int32.TryParse(ValuesPerLine.Text, out var valuesPerLine)) {
+                ValuesPerLine.Focus();
+                ValuesPerLine.SelectAll();
+                return;
+            }
+
             if (outputMode1.Checked)
                 Instance.CurrentOptions.OutputType = Options.OutputOptionTypes.HexBlock;
             else if (outputMode2.Checked)
@@ -203,14 +212,6 @@ namespace MSXSpriteEditor {
                 Instance.CurrentOptions.OutputLanguage = Options.OutputLanguages.CVBasic;
 
             Instance.CurrentOptions.OutputCommandText = CommandText.Text;
-            // An unparsable value keeps the dialog open with the field selected. SaveToConfig is
-            // not called and the dialog stays open.
-            if (!Int32.TryParse(ValuesPerLine.Text, out var valuesPerLine)) {
-                ValuesPerLine.Focus();
-                ValuesPerLine.SelectAll();
-                return;
-            }
-
             Instance.CurrentOptions.OutputValuesPerLine = valuesPerLine;
             Instance.CurrentOptions.OutputLeadingText = LeadingCharacters.Text;
             Instance.CurrentOptions.OutputTrailingText = TrailingCharacters.Text;

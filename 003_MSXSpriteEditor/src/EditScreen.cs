@@ -45,6 +45,7 @@ namespace MSXSpriteEditor
                         // invalidated area, since a drag invalidates a single cell.
                         Bitmap img = Parent.Tilesets[id].Tiles[Layout.Data[col, row]].Draw((short)(cellDim / 8));
                         e.Graphics.DrawImage(img, new Point(col * cellDim, row * cellDim));
+                        img.Dispose();
                     }
                     
                     if (cbDisplayScreenLayoutGrid.Checked)
@@ -62,6 +63,7 @@ namespace MSXSpriteEditor
                     id = Layout.Tileset[2];
                 }
             }
+            sb.Dispose();
         }
 
         private void pbScreen_MouseDown(object sender, MouseEventArgs e)
@@ -104,7 +106,8 @@ namespace MSXSpriteEditor
             switch (e.Button)
             {
                 case MouseButtons.Left:
-                    // Repeated events on the same screen pixel are skipped.
+                    // Repeated events on the same screen pixel are skipped until the button is
+                    // released.
                     if (cx * 8 + px != lastPx || cy * 8 + py != lastPy)
                     {
                         // The column is mirrored before it reaches the tile, so px 0 is passed as
@@ -133,6 +136,13 @@ namespace MSXSpriteEditor
 
         }
 
+        private void pbScreen_MouseUp(object sender, MouseEventArgs e)
+        {
+            // The next click paints even on the pixel this one did.
+            lastPx = -1;
+            lastPy = -1;
+        }
+
         private void pbScreen_MouseMove(object sender, MouseEventArgs e)
         {
             if(e.Button == MouseButtons.Left || e.Button == MouseButtons.Right)
@@ -145,7 +155,7 @@ namespace MSXSpriteEditor
             int cx = e.X / cellDim;
             int cy = e.Y / cellDim;
 
-            if (e.X > 0 && e.Y > 0 && cx < 32 && cy < 24)
+            if (e.X >= 0 && e.Y >= 0 && cx < 32 && cy < 24)
             {
                 lastX = e.X;
                 lastY = e.Y;
@@ -176,46 +186,48 @@ namespace MSXSpriteEditor
 
         private void bImportImage_Click(object sender, EventArgs e)
         {
-            ImportImage i = new ImportImage();
-            if (i.ShowDialog() == DialogResult.OK)
+            using (ImportImage i = new ImportImage())
             {
-                if (MessageBox.Show("WARNING: This will erase the current screen layout?",
-                        "Are you sure", MessageBoxButtons.YesNo) != DialogResult.Yes)
-                    return;
-
-                Bitmap source = i.TransparentImage;
-                // 256x192 pixels gives the 32x24 grid of 8x8 cells; each row of cells takes its
-                // band's tileset.
-                for (int y = 0; y < 192; y += 8)
+                if (i.ShowDialog() == DialogResult.OK)
                 {
-                    MSXData.Tileset ts = Parent.Tilesets[GetTileSet(y / 8)];
-                    for (int x = 0; x < 256; x += 8)
+                    if (MessageBox.Show("WARNING: This will erase the current screen layout?",
+                            "Are you sure", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                        return;
+
+                    Bitmap source = i.TransparentImage;
+                    // 256x192 pixels gives the 32x24 grid of 8x8 cells; each row of cells takes its
+                    // band's tileset.
+                    for (int y = 0; y < 192; y += 8)
                     {
-                        MSXData.Tileset.Tile t = MSXData.Tileset.Tile.FromBitmap(source, x, y);
-
-                        // Blank tiles leave the layout cell as it was.
-                        if (t.IsBlank)
-                            continue;
-
-                        // An existing matching tile is reused before a new slot is taken.
-                        int idx = ts.Contains(t, 255);
-                        if (idx != -1)
+                        MSXData.Tileset ts = Parent.Tilesets[GetTileSet(y / 8)];
+                        for (int x = 0; x < 256; x += 8)
                         {
-                            Layout.Data[x / 8, y / 8] = (short)idx;
-                        }
-                        else
-                        {
-                            idx = ts.FindEmptyTile();
-                            // With no free slot, the cell keeps its previous value.
+                            MSXData.Tileset.Tile t = MSXData.Tileset.Tile.FromBitmap(source, x, y);
+
+                            // Blank tiles leave the layout cell as it was.
+                            if (t.IsBlank)
+                                continue;
+
+                            // An existing matching tile is reused before a new slot is taken.
+                            int idx = ts.Contains(t, 255);
                             if (idx != -1)
                             {
-                                ts.Tiles[idx] = t;
                                 Layout.Data[x / 8, y / 8] = (short)idx;
+                            }
+                            else
+                            {
+                                idx = ts.FindEmptyTile();
+                                // With no free slot, the cell keeps its previous value.
+                                if (idx != -1)
+                                {
+                                    ts.Tiles[idx] = t;
+                                    Layout.Data[x / 8, y / 8] = (short)idx;
+                                }
                             }
                         }
                     }
+                    pbScreen.Invalidate();
                 }
-                pbScreen.Invalidate();
             }
         }
 
@@ -233,6 +245,7 @@ namespace MSXSpriteEditor
             SolidBrush sb = new SolidBrush(Color.White);
 
             e.Graphics.FillRectangle(sb, 0, 0, cellDim - 1, cellDim - 1);
+            sb.Dispose();
             if (lastX == -1 || lastY == -1)
             {
                 e.Graphics.DrawRectangle(pen, 0, 0, cellDim - 1, cellDim - 1);
@@ -265,6 +278,7 @@ namespace MSXSpriteEditor
                             // Scale is 50 / 8 = 6, so a tile fills 48 of its 50 pixels.
                             Bitmap img = Parent.Tilesets[GetTileSet(j)].Tiles[id].Draw((short)(tileDim / 8));
                             e.Graphics.DrawImage(img, new Point(cx, cy));
+                            img.Dispose();
                         }
                     }
 
@@ -298,16 +312,16 @@ namespace MSXSpriteEditor
                     col = (MSXControls.MSXColour)MSXControls.MSXColour.MSX1Palette[cr.Background];
                 }
                 hlColour = Color.FromArgb(
-                    Math.Min(255, Math.Abs(~col.Red)),
-                    Math.Min(255, Math.Abs(~col.Green)),
-                    Math.Min(255, Math.Abs(~col.Blue)));
+                    255 - col.Red,
+                    255 - col.Green,
+                    255 - col.Blue);
             }
 
             pen = new Pen(hlColour, 2.0f);
             
             // The 2-pixel margin on each side makes the box 10 pixels wide at scale 6.
             e.Graphics.DrawRectangle(pen, tx -2, ty-2 , 4 + tileDim / 8, 4 + tileDim / 8);
-            
+            pen.Dispose();
         }
     }
 }

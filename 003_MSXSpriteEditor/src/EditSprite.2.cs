@@ -172,16 +172,17 @@ namespace MSXSpriteEditor
                 int layer = 0;
                 StringBuilder line = new StringBuilder();
 
-                //input is a proper assembly listing.
-                if (importText.Contains(" ") || importText.Contains("db") || importText.Contains(","))
+                //input is a proper assembly listing; a hex block may hold "db", but not before a tab.
+                if (importText.Contains(" ") || importText.Contains("db\t") || importText.Contains(","))
                 {
                     foreach (string s in data)
                     {
                         if (s != null && !s.Contains(";") && s.Trim().Length > 0 && !s.Trim().StartsWith("."))
                         {
                             // The text up to the first space (a label or a directive such as db)
-                            // is dropped, and the rest is split on commas into values.
-                            string[] temp = s.Trim().Substring(s.Trim().IndexOf(' ') + 1).Split(',');
+                            // is dropped when that space comes before the first comma, and the
+                            // rest is split on commas into values.
+                            string[] temp = s.Trim().Substring(s.Trim().Split(',')[0].Contains(" ") ? s.Trim().IndexOf(' ') + 1 : 0).Split(',');
 
                             foreach (string item in temp)
                             {
@@ -770,11 +771,13 @@ namespace MSXSpriteEditor
 
                     e.Graphics.FillRectangle(brush, x * pixelSize, y * pixelSize, pixelSize, pixelSize);
                     e.Graphics.DrawRectangle(pen, x * pixelSize, y * pixelSize, pixelSize, pixelSize);
+                    brush.Dispose();
                 }
             }
 
             // draw marker outline            
             e.Graphics.DrawRectangle(pen, 0, 0, characterEdit.Size.Width - 1, characterEdit.Size.Height - 1);
+            pen.Dispose();
 
             DrawBoundaryMarkers(e, pixelSize);
         }

@@ -10,6 +10,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Diagnostics;
 using System.Media;
+using System.Security;
 using System.Text.RegularExpressions;
 
 namespace MSXSpriteEditor
@@ -865,9 +866,9 @@ namespace MSXSpriteEditor
                     // animation group, timing, markers and background colour, along with the data.
                     // The export forms write graphics data only.
                     sw.WriteLine("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
-                    // The attribute values are written without escaping. The background is written
-                    // as the integer value of the selected colour.
-                    sw.WriteLine("<SpriteEditor animation=\"{0}\" animationtiming=\"{1}\" displaymarkers=\"{2}\" background=\"{3}\">", cbAnimationGroup.Text, upAnimationTiming.Value, cbDisplayMarkers.Checked, (int)colourSelectionBackground.SelectedColour);
+                    // The animation group is escaped for XML. The background is written as the
+                    // integer value of the selected colour.
+                    sw.WriteLine("<SpriteEditor animation=\"{0}\" animationtiming=\"{1}\" displaymarkers=\"{2}\" background=\"{3}\">", SecurityElement.Escape(cbAnimationGroup.Text), upAnimationTiming.Value, cbDisplayMarkers.Checked, (int)colourSelectionBackground.SelectedColour);
                     foreach (SpriteSet ss in _spriteSets)
                         ss.SaveToFile(sw);
                     // Tilesets

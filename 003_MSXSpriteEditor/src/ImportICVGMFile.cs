@@ -19,20 +19,25 @@ namespace MSXSpriteEditor
 
     private void SelectFile_Click(object sender, EventArgs e)
     {
-      var ofd = new OpenFileDialog { Filter = "ICVGM File (*.dat)|*.dat" };
-      if(ofd.ShowDialog() == DialogResult.OK)
+      using (var ofd = new OpenFileDialog { Filter = "ICVGM File (*.dat)|*.dat" })
       {
-        InputFilename.Text = ofd.FileName;
-        // A new ICVGM is created on every file choice, so Input always holds the last chosen file,
-        // even when Load returns false and the details text is left as it was.
-        Input = new FileFormat.ICVGM();
-        if(Input.Load(ofd.FileName))
+        if(ofd.ShowDialog() == DialogResult.OK)
         {
-          var sb = new StringBuilder();
-          sb.AppendLine(string.Format("Sprites imported: {0}", Input.SpriteDefinitions.Count));
-          sb.AppendLine(string.Format("Tilesets imported: {0}", Input.Tilesets.Count));
-          sb.AppendLine(string.Format("Screen Layouts imported: {0}", Input.ScreenLayouts.Count));
-          FileDetails.Text = sb.ToString();
+          InputFilename.Text = ofd.FileName;
+          // Input and the details are cleared on every file choice, so a file that fails to load
+          // leaves nothing of the last one to import; Input is set once the file has loaded.
+          Input = null;
+          FileDetails.Text = "";
+          var input = new FileFormat.ICVGM();
+          if(input.Load(ofd.FileName))
+          {
+            Input = input;
+            var sb = new StringBuilder();
+            sb.AppendLine(string.Format("Sprites imported: {0}", Input.SpriteDefinitions.Count));
+            sb.AppendLine(string.Format("Tilesets imported: {0}", Input.Tilesets.Count));
+            sb.AppendLine(string.Format("Screen Layouts imported: {0}", Input.ScreenLayouts.Count));
+            FileDetails.Text = sb.ToString();
+          }
         }
       }
     }

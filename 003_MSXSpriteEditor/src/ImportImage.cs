@@ -53,7 +53,7 @@ namespace MSXSpriteEditor
       var img = _picture ?? Clipboard.GetImage();
       if (img != null)
       {
-        CurrentImage = new Bitmap(img.Width, img.Height, PixelFormat.Format32bppRgb);
+        CurrentImage?.Dispose();
         using (var g = Graphics.FromImage(CurrentImage = new Bitmap(256, 192, PixelFormat.Format32bppRgb)))
         {
           Brush b = new HatchBrush(HatchStyle.Percent10, Color.Black, Color.FromArgb(0xFF, Color.White));
@@ -64,12 +64,17 @@ namespace MSXSpriteEditor
             // wanted.
             g.FillRectangle(b, new Rectangle(0, 0, 256, 192));
           }
+          b.Dispose();
 
           b = new SolidBrush(Color.Transparent);
           g.FillRectangle(b, new Rectangle(0, 0, 256, 192));
+          b.Dispose();
           g.DrawImage(img, XOffset, YOffset);
 
         }
+        // The clipboard hands out a new image each time; the chosen file's picture is kept.
+        if (img != _picture)
+          img.Dispose();
         UpdateColours();
 
         pbPreview.Invalidate();
@@ -102,15 +107,17 @@ namespace MSXSpriteEditor
 
     private void bSelectFile_Click(object sender, EventArgs e)
     {
-      var ofd = new OpenFileDialog { Filter = "Image Files (*.png;*.bmp;*.gif;*.jpg)|*.png;*.bmp;*.gif;*.jpg;*.jpeg" };
-      if (ofd.ShowDialog() == DialogResult.OK)
+      using (var ofd = new OpenFileDialog { Filter = "Image Files (*.png;*.bmp;*.gif;*.jpg)|*.png;*.bmp;*.gif;*.jpg;*.jpeg" })
       {
-        tbFilename.Text = ofd.FileName;
-        // A copy takes the screen's resolution, so the picture is drawn pixel for pixel whatever
-        // resolution the file names, and the file is not kept open.
-        using (var file = Image.FromFile(ofd.FileName))
-          _picture = new Bitmap(file);
-        GetClipBoardImage(false);
+        if (ofd.ShowDialog() == DialogResult.OK)
+        {
+          tbFilename.Text = ofd.FileName;
+          // A copy takes the screen's resolution, so the picture is drawn pixel for pixel whatever
+          // resolution the file names, and the file is not kept open.
+          using (var file = Image.FromFile(ofd.FileName))
+            _picture = new Bitmap(file);
+          GetClipBoardImage(false);
+        }
       }
     }
 
@@ -131,15 +138,18 @@ namespace MSXSpriteEditor
       Brush b = new SolidBrush(itm.OriginalColor);
       var r = new Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Width / 2, e.Bounds.Height);
       e.Graphics.FillRectangle(b, r);
+      b.Dispose();
       // Left half shows the original colour, right half its nearest MSX colour; a transparent
       // match uses the same hatch as the preview.
       r = new Rectangle(e.Bounds.X + e.Bounds.Width / 2, e.Bounds.Y, e.Bounds.Width / 2, e.Bounds.Height);
       b = new SolidBrush(itm.MSXColour.Colour);
       if (itm.MSXColour.Name == MSXColour.ColourName.Transparent)
       {
+        b.Dispose();
         b = new HatchBrush(HatchStyle.Percent10, Color.Black, Color.FromArgb(0xFF, Color.White));
       }
       e.Graphics.FillRectangle(b,r);
+      b.Dispose();
       if (lbColours.SelectedIndex == e.Index)
       {
         e.DrawFocusRectangle();
