@@ -137,12 +137,11 @@ namespace MSXSpriteEditor.Tests
         }
 
         [Fact]
-        public void SpriteSetLoadSkipsSpritesWithoutAPatternAndAddsToItsList()
+        public void SpriteSetLoadSkipsSpritesWithoutAPatternAndReplacesItsList()
         {
             var set = new SpriteSet { Name = "enemies" };
             TwoColourSprite().CopyTo(set.Sprites[0]);
             var loaded = new SpriteSet();
-            loaded.Sprites.Clear();
             Assert.True(loaded.LoadFromFile(XElement.Parse(Written(set.SaveToFile))));
             Assert.Equal("enemies", loaded.Name);
             Assert.Equal(Cells(set.Sprites[0]), Cells(loaded.Sprites.Single()));
@@ -150,8 +149,8 @@ namespace MSXSpriteEditor.Tests
             var partial = new SpriteSet();
             partial.LoadFromFile(XElement.Parse("<SpriteSet><Sprite name=\"blank\" layer1=\"\" /><Sprite name=\"dot\" layer1=\"80" + new string('0', 62) + "\" colour1=\"15\" /></SpriteSet>"));
             Assert.Equal("default", partial.Name);
-            Assert.Equal(new[] { "sprite_1", "dot" }, partial.Sprites.Select(s => s.Name));
-            Assert.Equal(White, partial.Sprites[1].grid[0, 0].Name);
+            Assert.Equal(new[] { "dot" }, partial.Sprites.Select(s => s.Name));
+            Assert.Equal(White, partial.Sprites[0].grid[0, 0].Name);
         }
 
         [Fact]

@@ -17,8 +17,7 @@ namespace MSXData
         {
             Name = "default";
             Sprites = new System.Collections.Generic.List<SpriteDefinition>();
-            // A new set always starts with one blank 16x16 sprite. LoadFromFile adds to this list
-            // and does not clear it.
+            // A new set always starts with one blank 16x16 sprite. LoadFromFile replaces this list.
             Sprites.Add(new SpriteDefinition(16) { Name = "sprite_1" });
         }
 
@@ -48,6 +47,7 @@ namespace MSXData
         {
             // A missing name falls back to the same default the constructor uses.
             Name = element.Attribute("name")?.Value ?? "default";
+            Sprites.Clear();
             var colours = element.Elements("Sprite");
             if (colours != null) {
                 foreach (var spElement in colours) {
