@@ -462,7 +462,6 @@ namespace MSXSpriteEditor
                     foreach (XElement spriteSetXML in spriteSets)
                     {
                         SpriteSet ss = new SpriteSet();
-                        ss.Sprites.Clear();
                         // Sets and sprites whose LoadFromFile returns false are silently skipped.
                         if (ss.LoadFromFile(spriteSetXML))
                             _spriteSets.Add(ss);
