@@ -185,11 +185,11 @@ namespace MSXControls
             using (var f = new Font("Arial", 10, FontStyle.Bold))
             {
                 System.Drawing.Brush b = new SolidBrush(Color.Black);
-                foreach (var i in ColourList)
+                foreach (var colourName in ColourList)
                 {
                     e.Graphics.DrawString((index + 1).ToString(), f, b, left, top);
                     left += size;
-                    var colour = (MSXColour) MSXColour.MSX1Palette[i];
+                    var colour = (MSXColour) MSXColour.MSX1Palette[colourName];
                     // Transparent's stored RGB is the same as Black's, so it is hatched to tell
                     // them apart.
                     System.Drawing.Brush brush = colour.Name == MSXColour.ColourName.Transparent
@@ -231,14 +231,14 @@ namespace MSXControls
             var top = 0;
             var index = 0;
             var size = Width > Height ? Width / 8 : Height / 10;
-            foreach (var i in ColourList)
+            foreach (var colourName in ColourList)
             {
                 left += size;
                 var rectangle = new Rectangle(left, top, size * 2, size);
                 if (rectangle.Contains(e.Location))
                 {
-                    var colour = (MSXColour)MSXColour.MSX1Palette[i];
-                    ColourList[ColourList.IndexOf(i)] = colour.Name;
+                    var colour = (MSXColour)MSXColour.MSX1Palette[colourName];
+                    ColourList[ColourList.IndexOf(colourName)] = colour.Name;
                     LastClicked = index;
                     Invalidate();
                     var args = new ColourClickedEventArgs
@@ -271,14 +271,14 @@ namespace MSXControls
             int top = 0;
             int index = 0;
             var size = Width > Height ? Width / 8 : Height / 10;
-            foreach (var i in ColourList)
+            foreach (var colourName in ColourList)
             {
                 left += size;
                 var rectangle = new Rectangle(left, top, size * 2, size);
 
                 if (rectangle.Contains(e.Location))
                 {
-                    using (var selectColour = new SelectColour(((MSXColour)MSXColour.MSX1Palette[i]).Name))
+                    using (var selectColour = new SelectColour(((MSXColour)MSXColour.MSX1Palette[colourName]).Name))
                     {
                         // ColourChanged is raised only when the dialog returns OK; cancelling leaves
                         // the slot unchanged.

@@ -150,21 +150,20 @@ namespace MSXControls
             if (c.A == 0)
                 return (MSXColour)MSXColour.MSX1Palette[MSXColour.ColourName.Transparent];
             var result = (MSXColour) MSXColour.MSX1Palette[MSXColour.ColourName.Black];
-            var size = (double)128;
+            var nearestDistance = (double)128;
             foreach (MSXColour msxColour in MSXColour.MSX1Palette.Values)
             {
                 if (msxColour.Name != MSXColour.ColourName.Transparent && msxColour.Name != ColourName.Black)
                 {
                     var powR = Math.Pow(Convert.ToDouble(msxColour.Red) - c.R, 2.0);
                     var powG = Math.Pow(Convert.ToDouble(msxColour.Green) - c.G, 2.0);
-                    // powB holds the full distance, not a squared term.
-                    var powB = Math.Sqrt(Math.Pow(Convert.ToDouble(msxColour.Blue) - c.B, 2.0) + powG + powR);
+                    var distance = Math.Sqrt(Math.Pow(Convert.ToDouble(msxColour.Blue) - c.B, 2.0) + powG + powR);
  
-                    if (powB == 0.0)
+                    if (distance == 0.0)
                         return msxColour;
-                    if (powB < size)
+                    if (distance < nearestDistance)
                     {
-                        size = powB;
+                        nearestDistance = distance;
                         result = msxColour;
                     }
                 }
@@ -181,8 +180,8 @@ namespace MSXControls
         {
             if (method == ConversionMethod.YUV)
             {
-                var width = RGBtoYUV(c.R, c.G, c.B);
-                return (width.U >= 0 ? 1 : 0) + (width.V >= 0 ? 2 : 0);
+                var yuv = RGBtoYUV(c.R, c.G, c.B);
+                return (yuv.U >= 0 ? 1 : 0) + (yuv.V >= 0 ? 2 : 0);
             }
             // Only this branch reads srcPaletteEntries; an empty array gives 0.
             if (srcPaletteEntries.Length == 0)

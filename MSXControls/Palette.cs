@@ -79,11 +79,11 @@ namespace MSXControls
 			var left = 0;
 			var top = 0;
 			var size = Width > Height ? Width / 8 : Height / 10;
-			foreach ( MSXColour strColour in MSXColour.MSX1Palette.Values )
+			foreach ( MSXColour msxColour in MSXColour.MSX1Palette.Values )
 			{
-				System.Drawing.Brush brush = strColour.Name == MSXColour.ColourName.Transparent
+				System.Drawing.Brush brush = msxColour.Name == MSXColour.ColourName.Transparent
 					? new HatchBrush(HatchStyle.Percent10, Color.Black, Color.FromArgb(255,255,255,255))
-					: new SolidBrush(strColour.Colour);
+					: new SolidBrush(msxColour.Colour);
 				var pen = new Pen(Color.Black);
 				e.Graphics.FillRectangle( brush, left, top, size, size );
 				e.Graphics.DrawRectangle( pen, left, top, size, size );
