@@ -6,7 +6,7 @@ public static class BitExtensions
 {
 	public static int SetBitTo1(this int value, int position )
 	{
-		return value = value | (1 << position);
+		return value | (1 << position);
 	}
 	public static int SetBitTo0(this int value, int position)
 	{

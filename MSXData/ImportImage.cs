@@ -428,16 +428,16 @@ namespace MSXData
 											{
 												// Checkerboard by coordinate parity: (0,0) takes a2
 												// and (0,1) takes a1.
-												Source[(y * size_x) + x + i] = (short)((((y ^ (x + i)) & 0x01) != 0) ? a1 : a2); // use the dither col.
+												Source[(y * size_x) + x + i] = (((y ^ (x + i)) & 0x01) != 0) ? a1 : a2; // use the dither col.
 											}
 											else
 											{
-												Source[(y * size_x) + x + i] = (short)((h < f) ? a1 : a2);
+												Source[(y * size_x) + x + i] = (h < f) ? a1 : a2;
 											}
 										}
 										else
 										{
-											Source[(y * size_x) + x + i] = (short)((h < f) ? a1 : a2);
+											Source[(y * size_x) + x + i] = (h < f) ? a1 : a2;
 										}
 									}
 								}

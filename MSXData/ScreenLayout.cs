@@ -130,25 +130,25 @@ namespace MSXData
             {
               // Everything up to the first space is treated as the directive (e.g. db) when that
               // space comes before the first comma; otherwise the row keeps its whole text.
-              var nums = row.Trim().Substring(row.Trim().Split(',')[0].Contains(" ") ? row.Trim().IndexOf(' ') + 1 : 0).Split(',');
-              foreach (string num in nums)
+              var tokens = row.Trim().Substring(row.Trim().Split(',')[0].Contains(" ") ? row.Trim().IndexOf(' ') + 1 : 0).Split(',');
+              foreach (string token in tokens)
               {
-                int num2 = 0;
+                int value = 0;
                 // Any "h" anywhere in the token, not just a suffix, selects hex; the later prefix
                 // checks only run when no "h" is present.
-                if (num.ToLower().Contains("h"))//if it contains an h, then it's hex
-                  num2 = System.Convert.ToInt16(num.Trim().TrimEnd('h', 'H'), 16);
-                else if (num.Trim().StartsWith("&"))//if it starts with an &, then it's hex
-                  num2 = System.Convert.ToInt16(num.Trim().TrimStart('&'), 16);
-                else if (num.Trim().StartsWith("%"))//if it starts with an %, then it's binary
-                  num2 = System.Convert.ToInt16(num.Trim().TrimStart('%'), 2);
-                else if (num.Trim() != "")
-                  num2 = System.Convert.ToInt16(num.Trim());//else it must just be a straight up number
+                if (token.ToLower().Contains("h"))//if it contains an h, then it's hex
+                  value = System.Convert.ToInt16(token.Trim().TrimEnd('h', 'H'), 16);
+                else if (token.Trim().StartsWith("&"))//if it starts with an &, then it's hex
+                  value = System.Convert.ToInt16(token.Trim().TrimStart('&'), 16);
+                else if (token.Trim().StartsWith("%"))//if it starts with an %, then it's binary
+                  value = System.Convert.ToInt16(token.Trim().TrimStart('%'), 2);
+                else if (token.Trim() != "")
+                  value = System.Convert.ToInt16(token.Trim());//else it must just be a straight up number
 
 
                 // A token that is empty after trimming, such as the one after a trailing comma,
                 // still writes 0 and advances the cursor.
-                Data[x, y] = (short)num2;
+                Data[x, y] = (short)value;
                 x++;
                 if (x >= 32)
                 {

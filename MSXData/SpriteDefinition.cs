@@ -234,10 +234,10 @@ namespace MSXData
                         brush = new SolidBrush(grid[x, y].Colour);
                     }
                     g.FillRectangle(brush,
-                        (int)(x * size),
-                        (int)(y * size),
-                        (int)size,
-                        (int)size);
+                        x * size,
+                        y * size,
+                        size,
+                        size);
                     if (brush != transparent)
                         brush.Dispose();
                 }

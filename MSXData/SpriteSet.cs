@@ -48,9 +48,9 @@ namespace MSXData
             // A missing name falls back to the same default the constructor uses.
             Name = element.Attribute("name")?.Value ?? "default";
             Sprites.Clear();
-            var colours = element.Elements("Sprite");
-            if (colours != null) {
-                foreach (var spElement in colours) {
+            var spriteElements = element.Elements("Sprite");
+            if (spriteElements != null) {
+                foreach (var spElement in spriteElements) {
                     SpriteDefinition sp = new SpriteDefinition(16);
                     // Sprites whose layer1 is missing or empty are skipped, not added blank.
                     if (sp.LoadFromFile(spElement)) {

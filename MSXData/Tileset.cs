@@ -74,11 +74,11 @@ namespace MSXData
         {
             Name = element.Attribute("name").Value;
             int i = 0;
-            var Elements = element.Elements("Tile");
-            foreach (var tilElement in Elements) {
+            var tileElements = element.Elements("Tile");
+            foreach (var tileElement in tileElements) {
                 // Elements fill slots from 0 in document order. Slots beyond the count read keep
                 // their old content.
-                Tiles[i++].LoadFromFile(tilElement);
+                Tiles[i++].LoadFromFile(tileElement);
             }
             return true;
         }
@@ -495,10 +495,10 @@ namespace MSXData
                             brush = new SolidBrush(((MSXColour)MSXControls.MSXColour.MSX1Palette[(int)col]).Colour);
                         }
                         g.FillRectangle(brush,
-                            (int)(y * size),
-                            (int)(x * size),
-                            (int)size,
-                            (int)size);
+                            y * size,
+                            x * size,
+                            size,
+                            size);
                         brush.Dispose();
                     }
                 }

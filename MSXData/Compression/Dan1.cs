@@ -51,7 +51,6 @@ namespace MSXData.Compression
         private int rle_ntimes;
         private bool flag_carry;
         private bool flag_zero;
-        private bool bVerbose;
         private bool bRLE;
         private bool bRLEDATA;
 
@@ -66,7 +65,7 @@ namespace MSXData.Compression
             {
                 inputBuffer = value;
                 // Packed data can outgrow its input; WriteByte grows the buffer when it fills.
-                _dest = new byte[Math.Max(MAX_ELIAS_GAMMA, value.Length * 2)];
+                Dest = new byte[Math.Max(MAX_ELIAS_GAMMA, value.Length * 2)];
                 Reset();
                 for (int n=0; n<optimals.Length; ++n)
                 {
@@ -78,8 +77,7 @@ namespace MSXData.Compression
                 }
             }
         }
-        public byte[] Dest { get { return _dest; } }
-        public byte [] _dest { get; private set; }
+        public byte[] Dest { get; private set; }
 
 		/// <summary>
 		/// Also the smallest size of the output buffer.
@@ -377,13 +375,13 @@ namespace MSXData.Compression
 		 */
 		void WriteByte(byte value)
 		{
-			if (index_dest == _dest.Length)
+			if (index_dest == Dest.Length)
 			{
-				var dest = _dest;
+				var dest = Dest;
 				Array.Resize(ref dest, dest.Length * 2);
-				_dest = dest;
+				Dest = dest;
 			}
-			_dest[index_dest++] = value;
+			Dest[index_dest++] = value;
 		}
 
 		/**
@@ -399,7 +397,7 @@ namespace MSXData.Compression
 			}
 
             if (value != 0)
-                _dest[bit_index] |= (byte)bit_mask;
+                Dest[bit_index] |= (byte)bit_mask;
 
 			bit_mask >>= 1;
 		}
@@ -534,7 +532,7 @@ namespace MSXData.Compression
             {
                 for (int n = 0; n < index_dest; n++)
                 {
-                    sr.Write(_dest[n]);
+                    sr.Write(Dest[n]);
                 }
                 sr.Close();
             }
@@ -784,7 +782,7 @@ namespace MSXData.Compression
                     // repeats the pattern.
                     for (i = 0; i < maxlen; i++)
                     {
-                        c = _dest[index++];
+                        c = Dest[index++];
                         WriteByte(c);
                     }
                 }

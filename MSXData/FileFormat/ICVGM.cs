@@ -220,7 +220,6 @@ namespace MSXData.FileFormat
                                 break;
                             case FileSection.MCOLOR:
                                 {
-                                    Tileset.Tile t = currentTileset.Tiles[tile];
 
                                     foreach (short d in data)
                                     {
@@ -250,13 +249,12 @@ namespace MSXData.FileFormat
                                 break;
                             case FileSection.SPRITE:
                                 {
-                                    SpriteDefinition t = currentSprite;
 
                                     foreach (short d in data)
                                     {
                                         // More than 32 bytes on one line push index past 32, the
                                         // check below never matches and the sprite keeps growing.
-                                        t.SetByte(index++, (byte)d, currentSprite.Colour1);
+                                        currentSprite.SetByte(index++, (byte)d, currentSprite.Colour1);
                                     }
 
                                     // A sprite is 16x16 single colour, 32 bytes; once 32 bytes
@@ -277,7 +275,6 @@ namespace MSXData.FileFormat
                                 break;
                             case FileSection.PATTERN:
                                 {
-                                    Tileset.Tile t = currentTileset.Tiles[tile];
 
                                     foreach (short d in data)
                                     {
