@@ -7,8 +7,8 @@ namespace MSXSpriteEditor
 {
     public partial class EditScreen : Form
     {
-        public MSXData.ScreenLayout Layout { get; set; }
-        public EditSprite Parent { get; set; }
+        public MSXData.ScreenLayout ScreenLayout { get; set; }
+        public EditSprite Editor { get; set; }
 
         private int lastPx = -1;
         private int lastPy = -1;
@@ -27,14 +27,14 @@ namespace MSXSpriteEditor
             Pen pen = Pens.LightGray;
             SolidBrush sb = new SolidBrush(Color.White);
 
-            int id = Layout.Tileset[0];
+            int id = ScreenLayout.Tileset[0];
 
             for (int row = 0; row < 24; row++)
             {
                 for (int col = 0; col < 32; col++)
                 {
                     e.Graphics.FillRectangle(sb, col * cellDim, row * cellDim, cellDim - 1, cellDim - 1);
-                    if (Layout.Data[col, row] == -1)
+                    if (ScreenLayout.Data[col, row] == -1)
                     {
                         e.Graphics.DrawRectangle(pen, col * cellDim, row * cellDim, cellDim - 1, cellDim - 1);
                     }
@@ -43,7 +43,7 @@ namespace MSXSpriteEditor
                     {
                         // Empty cells are always redrawn, but tiles only when inside the
                         // invalidated area, since a drag invalidates a single cell.
-                        Bitmap img = Parent.Tilesets[id].Tiles[Layout.Data[col, row]].Draw((short)(cellDim / 8));
+                        Bitmap img = Editor.Tilesets[id].Tiles[ScreenLayout.Data[col, row]].Draw((short)(cellDim / 8));
                         e.Graphics.DrawImage(img, new Point(col * cellDim, row * cellDim));
                         img.Dispose();
                     }
@@ -56,11 +56,11 @@ namespace MSXSpriteEditor
                 // GetTileSet.
                 if(row == 7)
                 {
-                    id = Layout.Tileset[1];
+                    id = ScreenLayout.Tileset[1];
                 }
                 else if(row == 15)
                 {
-                    id = Layout.Tileset[2];
+                    id = ScreenLayout.Tileset[2];
                 }
             }
             sb.Dispose();
@@ -87,9 +87,9 @@ namespace MSXSpriteEditor
                 return;
 
             // grab the tileset
-            MSXData.Tileset ts = Parent.Tilesets[GetTileSet(cy)];
+            MSXData.Tileset ts = Editor.Tilesets[GetTileSet(cy)];
 
-            short tileid = Layout.Data[cx, cy];
+            short tileid = ScreenLayout.Data[cx, cy];
             // Painting an empty cell claims a free tile from its band's tileset; if none is free,
             // the click does nothing.
             if (tileid == -1)
@@ -97,7 +97,7 @@ namespace MSXSpriteEditor
                 tileid = ts.FindEmptyTile();
                 if (tileid == -1)
                     return;
-                Layout.Data[cx, cy] = tileid;
+                ScreenLayout.Data[cx, cy] = tileid;
             }
 
             MSXData.Tileset.Tile tile = ts.Tiles[tileid];
@@ -173,10 +173,10 @@ namespace MSXSpriteEditor
         private int GetTileSet(int y)
         {
             if (y < 8)
-                return Layout.Tileset[0];
+                return ScreenLayout.Tileset[0];
             if (y < 16)
-                return Layout.Tileset[1];
-            return Layout.Tileset[2];
+                return ScreenLayout.Tileset[1];
+            return ScreenLayout.Tileset[2];
         }
 
         private void cbDisplayScreenLayoutGrid_CheckedChanged(object sender, EventArgs e)
@@ -186,20 +186,20 @@ namespace MSXSpriteEditor
 
         private void bImportImage_Click(object sender, EventArgs e)
         {
-            using (ImportImage i = new ImportImage())
+            using (ImportImage dialog = new ImportImage())
             {
-                if (i.ShowDialog() == DialogResult.OK)
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     if (MessageBox.Show("WARNING: This will erase the current screen layout?",
                             "Are you sure", MessageBoxButtons.YesNo) != DialogResult.Yes)
                         return;
 
-                    Bitmap source = i.TransparentImage;
+                    Bitmap source = dialog.TransparentImage;
                     // 256x192 pixels gives the 32x24 grid of 8x8 cells; each row of cells takes its
                     // band's tileset.
                     for (int y = 0; y < 192; y += 8)
                     {
-                        MSXData.Tileset ts = Parent.Tilesets[GetTileSet(y / 8)];
+                        MSXData.Tileset ts = Editor.Tilesets[GetTileSet(y / 8)];
                         for (int x = 0; x < 256; x += 8)
                         {
                             MSXData.Tileset.Tile t = MSXData.Tileset.Tile.FromBitmap(source, x, y);
@@ -212,7 +212,7 @@ namespace MSXSpriteEditor
                             int idx = ts.Contains(t, 255);
                             if (idx != -1)
                             {
-                                Layout.Data[x / 8, y / 8] = (short)idx;
+                                ScreenLayout.Data[x / 8, y / 8] = (short)idx;
                             }
                             else
                             {
@@ -221,7 +221,7 @@ namespace MSXSpriteEditor
                                 if (idx != -1)
                                 {
                                     ts.Tiles[idx] = t;
-                                    Layout.Data[x / 8, y / 8] = (short)idx;
+                                    ScreenLayout.Data[x / 8, y / 8] = (short)idx;
                                 }
                             }
                         }
@@ -267,7 +267,7 @@ namespace MSXSpriteEditor
                     // draw tile ji
                     if(i >= 0 && i < 32 && j >= 0 && j < 24)
                     {
-                        short id = Layout.Data[i, j];
+                        short id = ScreenLayout.Data[i, j];
                         if (id == -1)
                         {
                             e.Graphics.DrawRectangle(pen, cx, cy, tileDim-1, tileDim-1);
@@ -276,7 +276,7 @@ namespace MSXSpriteEditor
                         new Rectangle(cx, cy, tileDim, tileDim)))
                         {
                             // Scale is 50 / 8 = 6, so a tile fills 48 of its 50 pixels.
-                            Bitmap img = Parent.Tilesets[GetTileSet(j)].Tiles[id].Draw((short)(tileDim / 8));
+                            Bitmap img = Editor.Tilesets[GetTileSet(j)].Tiles[id].Draw((short)(tileDim / 8));
                             e.Graphics.DrawImage(img, new Point(cx, cy));
                             img.Dispose();
                         }
@@ -293,7 +293,7 @@ namespace MSXSpriteEditor
             if (px < 0 || py < 0)
                 return;
 
-            short prevId = Layout.Data[lastCx, lastCy];
+            short prevId = ScreenLayout.Data[lastCx, lastCy];
             Color hlColour = Color.Goldenrod;
             // The centre cell starts at tileDim; pixel 3 lands at 50 + 3*6 = 68.
             int tx = tileDim + px * (tileDim/8);
@@ -301,14 +301,13 @@ namespace MSXSpriteEditor
 
             if(prevId != -1)
             {
-                MSXData.Tileset.Tile tile = Parent.Tilesets[GetTileSet(lastCy)].Tiles[prevId];
+                MSXData.Tileset.Tile tile = Editor.Tilesets[GetTileSet(lastCy)].Tiles[prevId];
                 MSXData.Tileset.ColourRow cr = tile.ColourData[py];
                 MSXControls.MSXColour col = (MSXControls.MSXColour)MSXControls.MSXColour.MSX1Palette[cr.Foreground];
                 // The highlight is based on the foreground colour if the pixel is set, else the
                 // background.
                 if (!tile.IsSet(7 - px, py))
                 {
-                    cr = tile.ColourData[py];
                     col = (MSXControls.MSXColour)MSXControls.MSXColour.MSX1Palette[cr.Background];
                 }
                 hlColour = Color.FromArgb(

@@ -119,11 +119,6 @@ namespace MSXSpriteEditor
 
         private void OutputMode1_CheckedChanged(object sender, EventArgs e)
         {
-            RadioButton radio = (RadioButton)sender;
-            if (radio.Checked)
-            {
-                radio = (RadioButton)sender;
-            }
             Hex.Lines = UpdateHexDisplay(CurrentOptions);
         }
 
@@ -150,16 +145,13 @@ namespace MSXSpriteEditor
 
         public static String[] CleanAndSplitText(String text)
         {
-            string[] temp;
-
             // Everything after the first ';' on each line is dropped as a comment, and tabs become
             // spaces, so the import parsers only see data.
-            temp = text.Split('\n').Select(v =>
+            return text.Split('\n').Select(v =>
             {
                 return v.Split(';')[0].Replace('\t', ' ').Trim();
             }
             ).ToArray();
-            return temp;
         }
 
         public bool ImportFromText(string importText)
@@ -182,9 +174,9 @@ namespace MSXSpriteEditor
                             // The text up to the first space (a label or a directive such as db)
                             // is dropped when that space comes before the first comma, and the
                             // rest is split on commas into values.
-                            string[] temp = s.Trim().Substring(s.Trim().Split(',')[0].Contains(" ") ? s.Trim().IndexOf(' ') + 1 : 0).Split(',');
+                            string[] items = s.Trim().Substring(s.Trim().Split(',')[0].Contains(" ") ? s.Trim().IndexOf(' ') + 1 : 0).Split(',');
 
-                            foreach (string item in temp)
+                            foreach (string item in items)
                             {
                                 int value = 0;
                                 // A value containing "h" is read as hex with the suffix trimmed,
@@ -205,7 +197,7 @@ namespace MSXSpriteEditor
                             // the second layer.
                             if (line.Length >= 64)
                             {
-                                _spriteDef.SetLayerBytes(line.ToString(), (MSXColour)MSXColour.MSX1Palette[(MSXColour.ColourName)Convert.ToInt16(layer + 1)]);
+                                _spriteDef.SetLayerBytes(line.ToString(), (MSXColour)MSXColour.MSX1Palette[(MSXColour.ColourName)(layer + 1)]);
                                 line.Clear();
                                 if (++layer == 2)
                                     break;
@@ -227,7 +219,7 @@ namespace MSXSpriteEditor
                             // read.
                             if (line.Length >= 64)
                             {
-                                _spriteDef.SetLayerBytes(line.ToString(), (MSXColour)MSXColour.MSX1Palette[(MSXColour.ColourName)Convert.ToInt16(layer + 1)]);
+                                _spriteDef.SetLayerBytes(line.ToString(), (MSXColour)MSXColour.MSX1Palette[(MSXColour.ColourName)(layer + 1)]);
 
                                 layer++;
                                 line = new StringBuilder();
@@ -414,29 +406,25 @@ namespace MSXSpriteEditor
 
         public bool LoadFile(string filename)
         {
-            XmlReaderSettings settings = new XmlReaderSettings();
-            settings.IgnoreWhitespace = true;
-
             XDocument doc = XDocument.Load(filename);
-            string ani = doc.Root.Attribute("animation")?.Value;
 
-            XAttribute anit = doc.Root.Attribute("animationtiming");
-            if (anit != null && anit.Value != null)
+            XAttribute attribute = doc.Root.Attribute("animationtiming");
+            if (attribute != null && attribute.Value != null)
             {
-                Int16 temp = Convert.ToInt16(anit.Value);
+                Int16 temp = Convert.ToInt16(attribute.Value);
             }
 
-            anit = doc.Root.Attribute("displaymarkers");
-            if (anit != null && anit.Value != null)
+            attribute = doc.Root.Attribute("displaymarkers");
+            if (attribute != null && attribute.Value != null)
             {
-                cbDisplayMarkers.Checked = Convert.ToBoolean(anit.Value.ToString());
+                cbDisplayMarkers.Checked = Convert.ToBoolean(attribute.Value);
             }
 
-            anit = doc.Root.Attribute("background");
+            attribute = doc.Root.Attribute("background");
             // A missing or empty background attribute falls back to white.
-            if (anit != null && !string.IsNullOrEmpty(anit.Value))
+            if (attribute != null && !string.IsNullOrEmpty(attribute.Value))
             {
-                colourSelectionBackground.SelectedColour = (MSXColour.ColourName)Convert.ToInt16(anit.Value);
+                colourSelectionBackground.SelectedColour = (MSXColour.ColourName)Convert.ToInt16(attribute.Value);
             }
             else
             {
@@ -505,14 +493,14 @@ namespace MSXSpriteEditor
 
             if (screenLayouts != null)
             {
-                IEnumerable<XElement> layoutXML = screenLayouts.Elements("ScreenLayout");
-                if (layoutXML != null)
+                IEnumerable<XElement> layoutsXML = screenLayouts.Elements("ScreenLayout");
+                if (layoutsXML != null)
                 {
-                    foreach (XElement tilesetXML in layoutXML)
+                    foreach (XElement layoutXML in layoutsXML)
                     {
-                        ScreenLayout tileSet = new ScreenLayout();
-                        if (tileSet.LoadFromFile(tilesetXML))
-                            ScreenLayouts.Add(tileSet);
+                        ScreenLayout layout = new ScreenLayout();
+                        if (layout.LoadFromFile(layoutXML))
+                            ScreenLayouts.Add(layout);
                     }
                 }
             }
@@ -651,7 +639,7 @@ namespace MSXSpriteEditor
                 Clipboard.SetData(DataFormats.Text, _spriteDef.ToString());
         }
 
-        private void PastToolStripMenuItem_Click(object sender, EventArgs e)
+        private void PasteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (tcTabs.SelectedTab.Name != "tpSprites")
                 return;
@@ -698,7 +686,7 @@ namespace MSXSpriteEditor
             if (_spriteChanges.Count <= 0) 
                 return;
 
-            ((SpriteDefinition)_spriteChanges.Pop()).CopyTo(_spriteDef);
+            _spriteChanges.Pop().CopyTo(_spriteDef);
             if (_spriteChanges.Count == 0)
                 undoToolStripMenuItem.Enabled = false;
 
@@ -756,10 +744,10 @@ namespace MSXSpriteEditor
                     int t = x / 8 + (y / 8) * 2;
                     MSXColour.ColourName colour;
 
-                    if (Tile[t][x % 8, y % 8])
-                        colour = Tile[t].ColourData[y % 8].Foreground;
+                    if (_designTiles[t][x % 8, y % 8])
+                        colour = _designTiles[t].ColourData[y % 8].Foreground;
                     else
-                        colour = Tile[t].ColourData[y % 8].Background;
+                        colour = _designTiles[t].ColourData[y % 8].Background;
 
                     // Colour 0 is drawn as a light hatch rather than a solid fill so it stands
                     // apart from real palette colours.
@@ -852,7 +840,7 @@ namespace MSXSpriteEditor
                 {
                     int t1 = (x / 8) + (y / 8) * 2;
                     int t2 = ((x + 1) / 8) + (y / 8) * 2;
-                    Tile[t1][x % 8, y % 8] = Tile[t2][(x + 1) % 8, y % 8];
+                    _designTiles[t1][x % 8, y % 8] = _designTiles[t2][(x + 1) % 8, y % 8];
                 }
             }
 
@@ -860,7 +848,7 @@ namespace MSXSpriteEditor
             for (y = 0; y < 16; y++)
             {
                 int t1 = (x / 8) + (y / 8) * 2;
-                Tile[t1][x % 8, y % 8] = false;
+                _designTiles[t1][x % 8, y % 8] = false;
             }
             TileDesignChanged(sender);
         }
@@ -877,7 +865,7 @@ namespace MSXSpriteEditor
                 {
                     int t1 = (x / 8) + (y / 8) * 2;
                     int t2 = ((x - 1) / 8) + (y / 8) * 2;
-                    Tile[t1][x % 8, y % 8] = Tile[t2][(x - 1) % 8, y % 8];
+                    _designTiles[t1][x % 8, y % 8] = _designTiles[t2][(x - 1) % 8, y % 8];
                 }
             }
 
@@ -885,7 +873,7 @@ namespace MSXSpriteEditor
             for (y = 0; y < 16; y++)
             {
                 int t1 = (x / 8) + (y / 8) * 2;
-                Tile[t1][x % 8, y % 8] = false;
+                _designTiles[t1][x % 8, y % 8] = false;
             }
 
             TileDesignChanged(sender);
@@ -905,7 +893,7 @@ namespace MSXSpriteEditor
                     int t1 = (x / 8) + (y / 8) * 2;
                     int t2 = (x / 8) + ((y + 1) / 8) * 2;
 
-                    Tile[t1][x % 8, y % 8] = Tile[t2][x % 8, (y + 1) % 8];
+                    _designTiles[t1][x % 8, y % 8] = _designTiles[t2][x % 8, (y + 1) % 8];
                 }
             }
 
@@ -914,7 +902,7 @@ namespace MSXSpriteEditor
             {
                 int t1 = (x / 8) + (y / 8) * 2;
 
-                Tile[t1][x % 8, y % 8] = false;
+                _designTiles[t1][x % 8, y % 8] = false;
             }
 
             TileDesignChanged(sender);
@@ -935,7 +923,7 @@ namespace MSXSpriteEditor
                     int t1 = (x / 8) + (y / 8) * 2;
                     int t2 = (x / 8) + ((y - 1) / 8) * 2;
 
-                    Tile[t1][x % 8, y % 8] = Tile[t2][x % 8, (y - 1) % 8];
+                    _designTiles[t1][x % 8, y % 8] = _designTiles[t2][x % 8, (y - 1) % 8];
                 }
             }
 
@@ -945,7 +933,7 @@ namespace MSXSpriteEditor
             {
                 int t1 = (x / 8) + (y / 8) * 2;
 
-                Tile[t1][x % 8, y % 8] = false;
+                _designTiles[t1][x % 8, y % 8] = false;
             }
             TileDesignChanged(sender);
         }
@@ -961,11 +949,11 @@ namespace MSXSpriteEditor
                 for (int y = 0; y < 8; y++)
                 {
                     int t1 = (x / 8) + (y / 8) * 2;
-                    bool temp = Tile[t1][x % 8, y % 8];
+                    bool temp = _designTiles[t1][x % 8, y % 8];
 
                     int t2 = (x / 8) + ((16 - y - 1) / 8) * 2;
-                    Tile[t1][x % 8, y % 8] = Tile[t2][x % 8, (16 - y - 1) % 8];
-                    Tile[t2][x % 8, (16 - y - 1) % 8] = temp;
+                    _designTiles[t1][x % 8, y % 8] = _designTiles[t2][x % 8, (16 - y - 1) % 8];
+                    _designTiles[t2][x % 8, (16 - y - 1) % 8] = temp;
                 }
             }
             TileDesignChanged(sender);
@@ -982,11 +970,11 @@ namespace MSXSpriteEditor
                 for (int x = 0; x < 8; x++)
                 {
                     int t1 = (x / 8) + (y / 8) * 2;
-                    bool temp = Tile[t1][x % 8, y % 8];
+                    bool temp = _designTiles[t1][x % 8, y % 8];
 
                     int t2 = ((16 - x - 1) / 8) + (y / 8) * 2;
-                    Tile[t1][x % 8, y % 8] = Tile[t2][(16 - x - 1) % 8, y % 8];
-                    Tile[t2][(16 - x - 1) % 8, y % 8] = temp;
+                    _designTiles[t1][x % 8, y % 8] = _designTiles[t2][(16 - x - 1) % 8, y % 8];
+                    _designTiles[t2][(16 - x - 1) % 8, y % 8] = temp;
                 }
             }
             TileDesignChanged(sender);

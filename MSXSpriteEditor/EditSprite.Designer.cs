@@ -33,10 +33,10 @@ namespace MSXSpriteEditor
             this.pbPaste3 = new System.Windows.Forms.PictureBox();
             this.pbPaste2 = new System.Windows.Forms.PictureBox();
             this.pbPaste1 = new System.Windows.Forms.PictureBox();
-            this.pcCopy4 = new System.Windows.Forms.PictureBox();
+            this.pbCopy4 = new System.Windows.Forms.PictureBox();
             this.pbCopy2 = new System.Windows.Forms.PictureBox();
-            this.pcCopy3 = new System.Windows.Forms.PictureBox();
-            this.pcCopy1 = new System.Windows.Forms.PictureBox();
+            this.pbCopy3 = new System.Windows.Forms.PictureBox();
+            this.pbCopy1 = new System.Windows.Forms.PictureBox();
             this.tbTileTitle = new System.Windows.Forms.TextBox();
             this.rbTile4 = new System.Windows.Forms.RadioButton();
             this.rbTile3 = new System.Windows.Forms.RadioButton();
@@ -180,7 +180,7 @@ namespace MSXSpriteEditor
             this.undoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.copyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.pastToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.pasteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.statusBar = new System.Windows.Forms.StatusStrip();
@@ -198,10 +198,10 @@ namespace MSXSpriteEditor
             ((System.ComponentModel.ISupportInitialize)(this.pbPaste3)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbPaste2)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbPaste1)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pcCopy4)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbCopy4)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbCopy2)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pcCopy3)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pcCopy1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbCopy3)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbCopy1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbRowColoursLeft)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbRowColoursRight)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbSample)).BeginInit();
@@ -284,18 +284,18 @@ namespace MSXSpriteEditor
             this.SpriteEditorToolTips.SetToolTip(this.pbPaste1, "Paste Tile");
             this.pbPaste1.Click += new System.EventHandler(this.PbPaste1_Click);
             // 
-            // pcCopy4
+            // pbCopy4
             // 
-            this.pcCopy4.BackgroundImage = global::MSXSpriteEditor.Properties.Resources.appbar_clipboard_paper;
-            this.pcCopy4.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.pcCopy4.Location = new System.Drawing.Point(430, 221);
-            this.pcCopy4.Margin = new System.Windows.Forms.Padding(2);
-            this.pcCopy4.Name = "pcCopy4";
-            this.pcCopy4.Size = new System.Drawing.Size(44, 40);
-            this.pcCopy4.TabIndex = 59;
-            this.pcCopy4.TabStop = false;
-            this.SpriteEditorToolTips.SetToolTip(this.pcCopy4, "Copy Tile");
-            this.pcCopy4.Click += new System.EventHandler(this.PcCopy1_Click);
+            this.pbCopy4.BackgroundImage = global::MSXSpriteEditor.Properties.Resources.appbar_clipboard_paper;
+            this.pbCopy4.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.pbCopy4.Location = new System.Drawing.Point(430, 221);
+            this.pbCopy4.Margin = new System.Windows.Forms.Padding(2);
+            this.pbCopy4.Name = "pbCopy4";
+            this.pbCopy4.Size = new System.Drawing.Size(44, 40);
+            this.pbCopy4.TabIndex = 59;
+            this.pbCopy4.TabStop = false;
+            this.SpriteEditorToolTips.SetToolTip(this.pbCopy4, "Copy Tile");
+            this.pbCopy4.Click += new System.EventHandler(this.PbCopy1_Click);
             // 
             // pbCopy2
             // 
@@ -308,33 +308,33 @@ namespace MSXSpriteEditor
             this.pbCopy2.TabIndex = 58;
             this.pbCopy2.TabStop = false;
             this.SpriteEditorToolTips.SetToolTip(this.pbCopy2, "Copy Tile");
-            this.pbCopy2.Click += new System.EventHandler(this.PcCopy1_Click);
+            this.pbCopy2.Click += new System.EventHandler(this.PbCopy1_Click);
             // 
-            // pcCopy3
+            // pbCopy3
             // 
-            this.pcCopy3.BackgroundImage = global::MSXSpriteEditor.Properties.Resources.appbar_clipboard_paper;
-            this.pcCopy3.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.pcCopy3.Location = new System.Drawing.Point(85, 221);
-            this.pcCopy3.Margin = new System.Windows.Forms.Padding(2);
-            this.pcCopy3.Name = "pcCopy3";
-            this.pcCopy3.Size = new System.Drawing.Size(44, 40);
-            this.pcCopy3.TabIndex = 57;
-            this.pcCopy3.TabStop = false;
-            this.SpriteEditorToolTips.SetToolTip(this.pcCopy3, "Copy Tile");
-            this.pcCopy3.Click += new System.EventHandler(this.PcCopy1_Click);
+            this.pbCopy3.BackgroundImage = global::MSXSpriteEditor.Properties.Resources.appbar_clipboard_paper;
+            this.pbCopy3.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.pbCopy3.Location = new System.Drawing.Point(85, 221);
+            this.pbCopy3.Margin = new System.Windows.Forms.Padding(2);
+            this.pbCopy3.Name = "pbCopy3";
+            this.pbCopy3.Size = new System.Drawing.Size(44, 40);
+            this.pbCopy3.TabIndex = 57;
+            this.pbCopy3.TabStop = false;
+            this.SpriteEditorToolTips.SetToolTip(this.pbCopy3, "Copy Tile");
+            this.pbCopy3.Click += new System.EventHandler(this.PbCopy1_Click);
             // 
-            // pcCopy1
+            // pbCopy1
             // 
-            this.pcCopy1.BackgroundImage = global::MSXSpriteEditor.Properties.Resources.appbar_clipboard_paper;
-            this.pcCopy1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.pcCopy1.Location = new System.Drawing.Point(85, 68);
-            this.pcCopy1.Margin = new System.Windows.Forms.Padding(2);
-            this.pcCopy1.Name = "pcCopy1";
-            this.pcCopy1.Size = new System.Drawing.Size(44, 40);
-            this.pcCopy1.TabIndex = 56;
-            this.pcCopy1.TabStop = false;
-            this.SpriteEditorToolTips.SetToolTip(this.pcCopy1, "Copy Tile");
-            this.pcCopy1.Click += new System.EventHandler(this.PcCopy1_Click);
+            this.pbCopy1.BackgroundImage = global::MSXSpriteEditor.Properties.Resources.appbar_clipboard_paper;
+            this.pbCopy1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.pbCopy1.Location = new System.Drawing.Point(85, 68);
+            this.pbCopy1.Margin = new System.Windows.Forms.Padding(2);
+            this.pbCopy1.Name = "pbCopy1";
+            this.pbCopy1.Size = new System.Drawing.Size(44, 40);
+            this.pbCopy1.TabIndex = 56;
+            this.pbCopy1.TabStop = false;
+            this.SpriteEditorToolTips.SetToolTip(this.pbCopy1, "Copy Tile");
+            this.pbCopy1.Click += new System.EventHandler(this.PbCopy1_Click);
             // 
             // tbTileTitle
             // 
@@ -1329,10 +1329,10 @@ namespace MSXSpriteEditor
             this.tpCharSet.Controls.Add(this.pbPaste3);
             this.tpCharSet.Controls.Add(this.pbPaste2);
             this.tpCharSet.Controls.Add(this.pbPaste1);
-            this.tpCharSet.Controls.Add(this.pcCopy4);
+            this.tpCharSet.Controls.Add(this.pbCopy4);
             this.tpCharSet.Controls.Add(this.pbCopy2);
-            this.tpCharSet.Controls.Add(this.pcCopy3);
-            this.tpCharSet.Controls.Add(this.pcCopy1);
+            this.tpCharSet.Controls.Add(this.pbCopy3);
+            this.tpCharSet.Controls.Add(this.pbCopy1);
             this.tpCharSet.Controls.Add(this.lTileTitle);
             this.tpCharSet.Controls.Add(this.tbTileTitle);
             this.tpCharSet.Controls.Add(this.rbTile4);
@@ -1991,7 +1991,7 @@ namespace MSXSpriteEditor
             this.undoToolStripMenuItem,
             this.toolStripSeparator1,
             this.copyToolStripMenuItem,
-            this.pastToolStripMenuItem});
+            this.pasteToolStripMenuItem});
             this.editToolStripMenuItem.Name = "editToolStripMenuItem";
             this.editToolStripMenuItem.Size = new System.Drawing.Size(49, 28);
             this.editToolStripMenuItem.Text = "Edit";
@@ -2018,13 +2018,13 @@ namespace MSXSpriteEditor
             this.copyToolStripMenuItem.Text = "&Copy";
             this.copyToolStripMenuItem.Click += new System.EventHandler(this.CopyToolStripMenuItem_Click);
             // 
-            // pastToolStripMenuItem
+            // pasteToolStripMenuItem
             // 
-            this.pastToolStripMenuItem.Name = "pastToolStripMenuItem";
-            this.pastToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.V)));
-            this.pastToolStripMenuItem.Size = new System.Drawing.Size(180, 26);
-            this.pastToolStripMenuItem.Text = "Paste";
-            this.pastToolStripMenuItem.Click += new System.EventHandler(this.PastToolStripMenuItem_Click);
+            this.pasteToolStripMenuItem.Name = "pasteToolStripMenuItem";
+            this.pasteToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.V)));
+            this.pasteToolStripMenuItem.Size = new System.Drawing.Size(180, 26);
+            this.pasteToolStripMenuItem.Text = "Paste";
+            this.pasteToolStripMenuItem.Click += new System.EventHandler(this.PasteToolStripMenuItem_Click);
             // 
             // helpToolStripMenuItem
             // 
@@ -2157,10 +2157,10 @@ namespace MSXSpriteEditor
             ((System.ComponentModel.ISupportInitialize)(this.pbPaste3)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbPaste2)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbPaste1)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pcCopy4)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbCopy4)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbCopy2)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pcCopy3)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pcCopy1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbCopy3)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbCopy1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbRowColoursLeft)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbRowColoursRight)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbSample)).EndInit();
@@ -2207,10 +2207,10 @@ namespace MSXSpriteEditor
         private System.Windows.Forms.PictureBox pbPaste3;
         private System.Windows.Forms.PictureBox pbPaste2;
         private System.Windows.Forms.PictureBox pbPaste1;
-        private System.Windows.Forms.PictureBox pcCopy4;
+        private System.Windows.Forms.PictureBox pbCopy4;
         private System.Windows.Forms.PictureBox pbCopy2;
-        private System.Windows.Forms.PictureBox pcCopy3;
-        private System.Windows.Forms.PictureBox pcCopy1;
+        private System.Windows.Forms.PictureBox pbCopy3;
+        private System.Windows.Forms.PictureBox pbCopy1;
         private System.Windows.Forms.TextBox tbTileTitle;
         private System.Windows.Forms.RadioButton rbTile4;
         private System.Windows.Forms.RadioButton rbTile3;
@@ -2354,7 +2354,7 @@ namespace MSXSpriteEditor
         private System.Windows.Forms.ToolStripMenuItem undoToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem copyToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem pastToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem pasteToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
         private System.Windows.Forms.StatusStrip statusBar;

@@ -38,7 +38,7 @@ namespace MSXSpriteEditor
         // slots of the set they map to
         public List<Tileset> Tilesets { get; } = new List<Tileset>();
         int CurrentTileset { get; set; }
-        readonly Tileset.Tile[] Tile = new Tileset.Tile[4];
+        readonly Tileset.Tile[] _designTiles = new Tileset.Tile[4];
         readonly short[] _currentPatterns = new short[4];
         int _selectedCurrentPattern;
 
@@ -98,7 +98,7 @@ namespace MSXSpriteEditor
             CurrentTileset = 0;
             for (short i = 0; i < 4; i++)
             {
-                Tile[i] = new Tileset.Tile();
+                _designTiles[i] = new Tileset.Tile();
                 _currentPatterns[i] = i;
             }
             _selectedCurrentPattern = 0;
@@ -1385,7 +1385,7 @@ namespace MSXSpriteEditor
                 return;
 
             for (int i = 0; i < 4; i++)
-                Tilesets[CurrentTileset].Tiles[_currentPatterns[i]].CopyTo(Tile[i]);
+                Tilesets[CurrentTileset].Tiles[_currentPatterns[i]].CopyTo(_designTiles[i]);
             TileDesignChanged(null);
         }
 
@@ -1441,9 +1441,9 @@ namespace MSXSpriteEditor
                 return;
 
             int t = x / 8 + (y / 8) * 2;
-            if (_characterDrawing && Tile[t][x % 8, y % 8] != (e.Button == MouseButtons.Left))
+            if (_characterDrawing && _designTiles[t][x % 8, y % 8] != (e.Button == MouseButtons.Left))
             {
-                Tile[t][x % 8, y % 8] = e.Button == MouseButtons.Left;
+                _designTiles[t][x % 8, y % 8] = e.Button == MouseButtons.Left;
                 TileDesignChanged(sender);
             }
             else if (_characterCell == new Point(x, y))
@@ -1489,7 +1489,7 @@ namespace MSXSpriteEditor
             int pixelSize = characterEdit.Width / 16;
             for (int y = 0; y < 16; y++)
             {
-                Tileset.ColourRow row = Tile[tile + (y / 8) * 2].ColourData[y % 8];
+                Tileset.ColourRow row = _designTiles[tile + (y / 8) * 2].ColourData[y % 8];
                 MSXColour.ColourName[] colours = { row.Foreground, row.Background };
                 for (int c = 0; c < 2; c++)
                 {
@@ -1516,7 +1516,7 @@ namespace MSXSpriteEditor
             if (y > 15)
                 return;
 
-            Tileset.ColourRow row = Tile[tile + (y / 8) * 2].ColourData[y % 8];
+            Tileset.ColourRow row = _designTiles[tile + (y / 8) * 2].ColourData[y % 8];
             bool foreground = e.X < box.Width / 2;
             SelectColour dialog = new SelectColour(foreground ? row.Foreground : row.Background);
             if (dialog.ShowDialog() != DialogResult.OK)
@@ -1562,7 +1562,7 @@ namespace MSXSpriteEditor
             int left = (pbSample.Width - 16) / 2;
             int top = (pbSample.Height - 16) / 2;
             for (int i = 0; i < 4; i++)
-                e.Graphics.DrawImage(Tile[i].Draw(1), left + (i % 2) * 8, top + (i / 2) * 8);
+                e.Graphics.DrawImage(_designTiles[i].Draw(1), left + (i % 2) * 8, top + (i / 2) * 8);
         }
 
         /// <summary>
@@ -1673,7 +1673,7 @@ namespace MSXSpriteEditor
         {
             MarkChange();
             for (int i = 0; i < 4; i++)
-                Tile[i].CopyTo(Tilesets[CurrentTileset].Tiles[_currentPatterns[i]]);
+                _designTiles[i].CopyTo(Tilesets[CurrentTileset].Tiles[_currentPatterns[i]]);
             CharSetChanged();
         }
 
@@ -1709,9 +1709,9 @@ namespace MSXSpriteEditor
                 return;
 
             MarkChange();
-            Tileset.Tile temp = Tile[x + y * 2];
-            Tile[x + y * 2] = Tile[_selectedCurrentPattern];
-            Tile[_selectedCurrentPattern] = temp;
+            Tileset.Tile temp = _designTiles[x + y * 2];
+            _designTiles[x + y * 2] = _designTiles[_selectedCurrentPattern];
+            _designTiles[_selectedCurrentPattern] = temp;
             TileDesignChanged(sender);
         }
 
@@ -1739,9 +1739,9 @@ namespace MSXSpriteEditor
         /// The four copy pictures sit beside the design tiles in the order top-left, top-right,
         /// bottom-left, bottom-right.
         /// </summary>
-        private void PcCopy1_Click(object sender, EventArgs e)
+        private void PbCopy1_Click(object sender, EventArgs e)
         {
-            Tile[Array.IndexOf(new[] { pcCopy1, pbCopy2, pcCopy3, pcCopy4 }, sender)].CopyTo(_pasteBuffer);
+            _designTiles[Array.IndexOf(new[] { pbCopy1, pbCopy2, pbCopy3, pbCopy4 }, sender)].CopyTo(_pasteBuffer);
             pbPasteBuffer.Invalidate();
         }
 
@@ -1751,7 +1751,7 @@ namespace MSXSpriteEditor
         /// </summary>
         private void PbPaste1_Click(object sender, EventArgs e)
         {
-            Tileset.Tile tile = Tile[Array.IndexOf(new[] { pbPaste1, pbPaste2, pbPaste3, pbPaste4 }, sender)];
+            Tileset.Tile tile = _designTiles[Array.IndexOf(new[] { pbPaste1, pbPaste2, pbPaste3, pbPaste4 }, sender)];
             PastePrompt prompt = new PastePrompt(_pasteOptions);
             if (prompt.ShowDialog() != DialogResult.OK)
                 return;
@@ -2167,7 +2167,7 @@ namespace MSXSpriteEditor
             if (CurrentScreenLayout == null)
                 return;
 
-            EditScreen editor = new EditScreen { Layout = CurrentScreenLayout, Parent = this };
+            EditScreen editor = new EditScreen { ScreenLayout = CurrentScreenLayout, Editor = this };
             editor.ShowDialog();
             pbScreenLayout.Invalidate();
             lvCurrentCharacterSet.Invalidate();

@@ -93,7 +93,7 @@ namespace MSXSpriteEditor
         for (var x = 0; x < CurrentImage.Width; x++)
         {
           var pixel = CurrentImage.GetPixel(x, y);
-          if (colours.Where(cc => cc.OriginalColor == pixel).ToList().Any()) continue;
+          if (colours.Any(cc => cc.OriginalColor == pixel)) continue;
 
           colours.Add(new ColourList { OriginalColor = pixel, MSXColour = MSXColour.NearestColour(pixel) });
         }

@@ -22,12 +22,12 @@ namespace MSXSpriteEditor.Tests
 
         static bool Pixel(EditSprite form, int x, int y)
         {
-            return form.Get<Tileset.Tile[]>("Tile")[x / 8 + (y / 8) * 2][x % 8, y % 8];
+            return form.Get<Tileset.Tile[]>("_designTiles")[x / 8 + (y / 8) * 2][x % 8, y % 8];
         }
 
         static void SetPixel(EditSprite form, int x, int y)
         {
-            form.Get<Tileset.Tile[]>("Tile")[x / 8 + (y / 8) * 2][x % 8, y % 8] = true;
+            form.Get<Tileset.Tile[]>("_designTiles")[x / 8 + (y / 8) * 2][x % 8, y % 8] = true;
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace MSXSpriteEditor.Tests
                 form.Raise("CharacterEdit_MouseUp", "characterEdit", At(form, MouseButtons.Left, 10, 12));
                 Assert.True(Pixel(form, 9, 3));
                 Assert.True(Pixel(form, 10, 12));
-                Assert.Equal(0x40, form.Get<Tileset.Tile[]>("Tile")[1].Data[3]);
+                Assert.Equal(0x40, form.Get<Tileset.Tile[]>("_designTiles")[1].Data[3]);
 
                 // After the button is up, moving draws nothing.
                 form.Raise("CharacterEdit_MouseMove", "characterEdit", At(form, MouseButtons.Left, 2, 2));
@@ -76,8 +76,8 @@ namespace MSXSpriteEditor.Tests
                 form.Raise("CharacterEdit_MouseMove", "characterEdit", At(form, MouseButtons.Left, 16, 1));
                 form.Raise("CharacterEdit_MouseMove", "characterEdit", At(form, MouseButtons.Left, 0, 1, -5));
                 form.Raise("CharacterEdit_MouseUp", "characterEdit", At(form, MouseButtons.Left, 0, 0));
-                Assert.Equal(new byte[] { 0x80, 0, 0, 0, 0, 0, 0, 0 }, form.Get<Tileset.Tile[]>("Tile")[0].Data);
-                Assert.All(form.Get<Tileset.Tile[]>("Tile").Skip(1), t => Assert.True(t.IsBlank));
+                Assert.Equal(new byte[] { 0x80, 0, 0, 0, 0, 0, 0, 0 }, form.Get<Tileset.Tile[]>("_designTiles")[0].Data);
+                Assert.All(form.Get<Tileset.Tile[]>("_designTiles").Skip(1), t => Assert.True(t.IsBlank));
             }
         }
 
@@ -86,7 +86,7 @@ namespace MSXSpriteEditor.Tests
         {
             using (var form = Editor.Open())
             {
-                var tiles = form.Get<Tileset.Tile[]>("Tile");
+                var tiles = form.Get<Tileset.Tile[]>("_designTiles");
                 using (Answer<SelectColour>(d =>
                 {
                     d.Get<Palette>("pMSX").SelectedColour = MSXColour.ColourName.DarkRed;
@@ -136,7 +136,7 @@ namespace MSXSpriteEditor.Tests
         {
             using (var form = Editor.Open())
             {
-                var tiles = form.Get<Tileset.Tile[]>("Tile");
+                var tiles = form.Get<Tileset.Tile[]>("_designTiles");
                 Tileset.Tile[] before = tiles.ToArray();
                 form.Get<RadioButton>("rbTile2").Checked = true;
 
@@ -159,7 +159,7 @@ namespace MSXSpriteEditor.Tests
         {
             using (var form = Editor.Open())
             {
-                var tiles = form.Get<Tileset.Tile[]>("Tile");
+                var tiles = form.Get<Tileset.Tile[]>("_designTiles");
                 var set = form.Get<List<Tileset>>("Tilesets")[0];
                 // Picking 7 and 200 in the set maps design tiles 0 and 1 to them.
                 foreach (int item in new[] { 7, 200 })
@@ -188,11 +188,11 @@ namespace MSXSpriteEditor.Tests
         {
             using (var form = Editor.Open())
             {
-                var tiles = form.Get<Tileset.Tile[]>("Tile");
+                var tiles = form.Get<Tileset.Tile[]>("_designTiles");
                 tiles[1].Data[4] = 0x3C;
                 tiles[1].ColourData[4].Foreground = MSXColour.ColourName.LightRed;
                 tiles[2].Data[4] = 0x01;
-                form.Raise("PcCopy1_Click", "pbCopy2");
+                form.Raise("PbCopy1_Click", "pbCopy2");
 
                 using (Answer<PastePrompt>(p =>
                 {

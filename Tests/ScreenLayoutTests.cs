@@ -173,8 +173,8 @@ namespace MSXSpriteEditor.Tests
                 }))
                     form.Raise("bFullScreenEditor_Click", "bFullScreenEditor");
 
-                Assert.Same(form.ScreenLayouts[0], shown.Layout);
-                Assert.Same(form, shown.Parent);
+                Assert.Same(form.ScreenLayouts[0], shown.ScreenLayout);
+                Assert.Same(form, shown.Editor);
                 Assert.Equal(1, form.ScreenLayouts[0].Data[0, 0]);
                 Assert.True(form.Tilesets[0].Tiles[1][0, 0]);
             }
@@ -184,13 +184,13 @@ namespace MSXSpriteEditor.Tests
         public void FullScreenEditorPaintsTheSamePixelOfAnotherCell()
         {
             using (var form = OpenWithLayout())
-            using (var editor = new EditScreen { Layout = form.ScreenLayouts[0], Parent = form })
+            using (var editor = new EditScreen { ScreenLayout = form.ScreenLayouts[0], Editor = form })
             {
                 editor.Show();
                 int cellDim = editor.Get<PictureBox>("pbScreen").Width / 32;
                 editor.Call("pbScreen_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 editor.Call("pbScreen_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, cellDim, 0, 0));
-                Assert.Equal(new short[] { 1, 2 }, new[] { editor.Layout.Data[0, 0], editor.Layout.Data[1, 0] });
+                Assert.Equal(new short[] { 1, 2 }, new[] { editor.ScreenLayout.Data[0, 0], editor.ScreenLayout.Data[1, 0] });
                 Assert.True(form.Tilesets[0].Tiles[2][0, 0]);
 
                 // After the release a right click on the same pixel clears it

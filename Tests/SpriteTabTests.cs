@@ -288,7 +288,7 @@ namespace MSXSpriteEditor.Tests
                 Stroke(form, MouseButtons.Left, new Point(9, 9));
                 var before = Cells(form);
 
-                form.Call("PastToolStripMenuItem_Click", null, EventArgs.Empty);
+                form.Call("PasteToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(drawn, Cells(form));
                 Assert.True(form.Get<RadioButton>("designMode2").Checked);
                 Assert.Equal(new[] { MSXColour.ColourName.Black, MSXColour.ColourName.MediumGreen }, slots.ColourList.ToArray());
